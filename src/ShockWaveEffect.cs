@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.Networking;
+using UniRx;
+
+/// <summary>
+/// Holds only the effect reference and has no behaviour of its own.
+/// </summary>
+public class ShockWaveEffect : MonoBehaviour {
+
+	public GameObject effect;
+
+}
