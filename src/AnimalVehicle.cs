@@ -71,7 +71,7 @@ public class AnimalVehicle : MonoBehaviour {
 				.Where (x => !isRide) //プレイヤーが乗ってない場合しか監視しない
 				.Subscribe (x => {
 				//現在のステータスがなし
-				if (x == WeaponMoveItem.STATE.NON) {
+				if (x == WeaponMoveItem.STATE.IDLE) {
 					// A null controller means the run flag is left as it is.
 					Move (null);
 				} else if (x == WeaponMoveItem.STATE.MOVE) {

@@ -4,8 +4,6 @@ using System.Linq;
 using DarkTonic.MasterAudio;
 using Google2u;
 using Invector.CharacterController;
-using Ninja.Data;
-using SonicBloom.Koreo;
 using NGUIT = NGUITools;
 using UnityEngine;
 using UnityEngine.Advertisements;

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Invector.CharacterController;
 using Invector;
-using Invector.ItemManager;
 using Behavior = BehaviorDesigner.Runtime.Behavior;
 using UnityEngine.Networking;
 using DarkTonic.MasterAudio;

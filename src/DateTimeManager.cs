@@ -157,6 +157,25 @@ public class DateTimeManager : SingletonMonoBehaviour<DateTimeManager> {
     }
 
     /// <summary>
+    /// Reads a time saved by TimeToBinary. The save's initial "0" (or any unreadable text) gives
+    /// DateTime(0), far in the past.
+    /// </summary>
+    public DateTime BinaryToTime(string binary) {
+        long value;
+        if (!long.TryParse(binary, out value)) {
+            value = 0;
+        }
+        return DateTime.FromBinary(value);
+    }
+
+    /// <summary>
+    /// Time as saved in SaveData strings: DateTime.ToBinary, which keeps the local/UTC kind.
+    /// </summary>
+    public string TimeToBinary(DateTime d) {
+        return d.ToBinary().ToString();
+    }
+
+    /// <summary>
     /// 月の日付の日にちの数を返す
     /// </summary>
     /// <param name="dt"></param>

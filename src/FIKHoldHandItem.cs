@@ -1,6 +1,5 @@
 using Invector;
 using Invector.CharacterController;
-using Invector.ItemManager;
 using UnityEngine;
 using UniRx;
 using UniRx.Triggers;

@@ -1,6 +1,5 @@
 using CompassNavigatorPro;
 using DarkTonic.MasterAudio;
-using Ninja.Webview;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UniRx;

@@ -4,7 +4,6 @@ using UniRx.Triggers;
 using System.Linq;
 using Google2u;
 using System;
-using Facebook.Unity;
 using DarkTonic.MasterAudio;
 using DG.Tweening;
 using UnityEngine.Advertisements;

@@ -3,7 +3,6 @@ using System;
 using UniRx;
 using UniRx.Triggers;
 using DG.Tweening;
-using ECM;
 using NCMB;
 
 /// <summary>

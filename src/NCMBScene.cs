@@ -200,7 +200,7 @@ public class NCMBScene : GameCore
     itemList = Google2u.ShopItem.Instance;
     itemList.Rows.ForEach( x => 
       { 
-        if( im.IsPurchased( x._itemID) && im.GetItemState( x._itemID) == IAPManager.ItemState.DETAILS)
+        if( im.IsPurchased( x._itemID) && im.GetItemState( x._itemID) == ShopItemManager.STATE_CLOUD)
         {
           saveData.Add( x);
         }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using UniRx;
-using P2T;
 
 /// <summary>
 /// NPCの制御クラス

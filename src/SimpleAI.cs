@@ -630,7 +630,7 @@ public class SimpleAI : vCharacter
         lastDamage = damage;
 
 
-        if (damage.attackName == "LoveAttack" && this.sex == SimpleAIAction.ActionTarget.BOY)
+        if (damage.attackName == "LoveAttack" && this.sex == SimpleAIAction.ActionTarget.MEN)
         {
             var head = animator.GetBoneTransform(HumanBodyBones.Head);
             SingletonMonoBehaviour<FukidasiTextManager>.Instance.SetFukidashi(head, 85

@@ -2,7 +2,6 @@ using UnityEngine;
 using UniRx;
 using UniRx.Triggers;
 
-using SmartLocalization;
 
 public class UpgradeAlert : MonoBehaviour
 {

@@ -1,0 +1,47 @@
+// Stand-in for AdMob (GoogleMobileAds.Api): a rewarded video that never loads, so it never opens or rewards.
+using System;
+
+namespace GoogleMobileAds.Api
+{
+    public class AdRequest
+    {
+        public class Builder
+        {
+            public Builder AddTestDevice(string deviceId) { return this; }
+            public AdRequest Build() { return new AdRequest(); }
+        }
+    }
+
+    public class AdFailedToLoadEventArgs : EventArgs
+    {
+        public string Message { get; set; }
+    }
+
+    public class Reward : EventArgs
+    {
+        public string Type { get; set; }
+        public double Amount { get; set; }
+    }
+
+    public class RewardBasedVideoAd
+    {
+        public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
+
+        public event EventHandler<EventArgs> OnAdLoaded;
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        public event EventHandler<EventArgs> OnAdOpening;
+        public event EventHandler<EventArgs> OnAdStarted;
+        public event EventHandler<Reward> OnAdRewarded;
+        public event EventHandler<EventArgs> OnAdClosed;
+        public event EventHandler<EventArgs> OnAdLeavingApplication;
+
+        public void LoadAd(AdRequest request, string adUnitId)
+        {
+            if (OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+        }
+
+        public bool IsLoaded() { return false; }
+
+        public void Show() { }
+    }
+}

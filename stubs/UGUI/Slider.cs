@@ -1,0 +1,10 @@
+// Stand-in for uGUI's Slider, used by vHUDController: holds its value range and value.
+namespace UnityEngine.UI
+{
+	public class Slider : MonoBehaviour
+	{
+		public float minValue;
+		public float maxValue = 1f;
+		public float value;
+	}
+}

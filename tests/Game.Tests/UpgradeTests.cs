@@ -1,0 +1,39 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class UpgradeTests : GameRun
+    {
+        static string Text(string name) { return Host.Program.FindActive(name).GetComponent<UILabel>().text; }
+
+        [Fact]
+        public void PowerUpRaisesLifeAndKeepsItAfterRestart()
+        {
+            Start();
+            Run("wait 1", "tap StartButton", "wait 1", "tap UpgradeButton", "wait 0.5", "tap LifeButton", "tap PowerUpButton");
+            Assert.Equal("LIFE:110>120", Text("ParamLabel"));
+            Assert.Equal("Points:300", Text("PriceLabel"));
+            var saved = JsonUtility.FromJson<SaveData>(File.ReadAllText(Path.Combine(dataDir, "savedata.json")));
+            Assert.Equal(2, saved.lifeLv);
+            Assert.Equal(2, saved.level);
+            Engine.Reset();
+            Start();
+            Run("wait 1", "tap StartButton", "wait 1", "tap UpgradeButton", "wait 0.5");
+            Assert.Equal("2", Text("StatusLife"));
+            Assert.Equal("2", Text("StatusLevel"));
+        }
+
+        [Fact]
+        public void PowerUpIsDisabledAtLevelLimit()
+        {
+            Directory.CreateDirectory(dataDir);
+            File.WriteAllText(Path.Combine(dataDir, "savedata.json"), JsonUtility.ToJson(new SaveData { level = 499, tutorialID = 1 }));
+            Start();
+            Run("wait 1", "tap StartButton", "wait 1", "tap UpgradeButton", "wait 0.5", "tap AttackButton", "tap PowerUpButton", "wait 0.1");
+            Assert.Equal(500, TSaveDataManager.Instance.data.level);
+            Assert.False(Host.Program.FindActive("PowerUpButton").GetComponent<UIButton>().enabled);
+        }
+    }
+}
