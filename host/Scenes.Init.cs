@@ -5,10 +5,8 @@ namespace Host
 {
     public static partial class Scenes
     {
-        // Other builders' files may fill the managers' lists here (weaponList, avatar models, weapon data).
-        static partial void InitExtras(GameObject managers);
-
-        // InitScene: one object holding the game's managers, kept across scene loads.
+        // InitScene: one object "GameManager" holding the game's managers, kept across scene loads;
+        // InitScene_* methods of other files fill their lists (weaponList, avatar models, weapon data).
         static void Scene_InitScene()
         {
             var go = new GameObject("GameManager");
@@ -32,7 +30,7 @@ namespace Host
             toasts.root = MenuObj("Toasts", go).transform;
             toasts.toastsObject = Engine.Prefab("Toast");
             toasts.toastsObject.AddComponent<UILabel>();
-            InitExtras(go);
+            Extras("InitScene_");
             Object.DontDestroyOnLoad(go);
         }
 

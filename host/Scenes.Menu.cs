@@ -8,9 +8,6 @@ namespace Host
 {
     public static partial class Scenes
     {
-        // The mission-select job's file fills the mission panel (MissionSelectScene, grid, rows, back button).
-        static partial void MissionPanel(GameObject panel, MainMenuScene menu);
-
         static GameObject MenuObj(string name, GameObject parent)
         {
             var g = new GameObject(name);
@@ -53,7 +50,8 @@ namespace Host
             return p;
         }
 
-        // MainMenu: MainMenuScene, its buttons and labels, the four panels, tutorial t1 and the present box.
+        // MainMenu: MainMenuScene, its buttons and labels, the four panels, tutorial t1 and the present box;
+        // MainMenu_* methods of other files add their parts (the mission panel's content in mm.missionScene).
         static void Scene_MainMenu()
         {
             var mm = MenuObj("MainMenu", null).AddComponent<MainMenuScene>();
@@ -74,9 +72,9 @@ namespace Host
             mm.rewardTimerText = MenuLabel("RewardTimerLabel", menu);
             mm.t1 = MenuTutorial(mm.gameObject);
             mm.missionScene = MenuPanel("MissionPanel", mm, State.HIDE, 3);
-            MissionPanel(mm.missionScene, mm);
             mm.upgradeScene = MenuUpgradePanel(mm);
             mm.shopScene = MenuSkillShopPanel(mm);
+            Extras("MainMenu_");
         }
 
         // Tutorial t1: two steps, each a text and a next button; the last button closes it.

@@ -1,6 +1,6 @@
 // The scenes Unity would load from scene files, built in code: only what the scripts read or find.
 // Each static method Scene_NAME builds scene NAME; each Resources_* method registers Resources entries;
-// each Stage_* method adds its props to the play scenes (called by the stage builders).
+// Extras(PREFIX) calls each PREFIX* method: the parts that other files add to a scene (Stage_*, Player_*, ...).
 using System;
 using System.Linq;
 using System.Reflection;
@@ -26,10 +26,9 @@ namespace Host
             foreach (var m in Builders("Resources_")) m.Invoke(null, null);
         }
 
-        // Calls every Stage_* method: the props that the play scenes hold.
-        public static void StageExtras()
+        public static void Extras(string prefix)
         {
-            foreach (var m in Builders("Stage_")) m.Invoke(null, null);
+            foreach (var m in Builders(prefix)) m.Invoke(null, null);
         }
 
         static void Scene_First()
