@@ -31,13 +31,9 @@ public class ParamManager : SingletonMonoBehaviour<ParamManager>
         return sm.data.level;
     }
 
-    /// <summary>
-    /// Always returns 999999999, so IsBuy and the upgrade checks pass for any price below that
-    /// value.
-    /// </summary>
     public int GetNowPoint()
     {
-        int tmp = 999999999;
+        int tmp = sm.data.totalExp;
         return tmp;
     }
 

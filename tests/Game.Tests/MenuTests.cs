@@ -14,7 +14,7 @@ namespace Game.Tests
         {
             Start();
             Run("wait 1", "tap StartButton", "wait 1");
-            Assert.Equal("Points:999999999", Text("PointLabel"));
+            Assert.Equal("Points:0", Text("PointLabel"));
             Assert.Equal("New items are in the shop!", Text("Toast(Clone)"));
             Assert.Equal(-2000f, Host.Program.FindActive("PresentButton").transform.localPosition.y);
             Run("tap TutorialNext1", "tap TutorialNext2");
@@ -37,8 +37,7 @@ namespace Game.Tests
         {
             var save = new SaveData();
             save.clearMissionIDList.Add(3);
-            Directory.CreateDirectory(dataDir);
-            File.WriteAllText(Path.Combine(dataDir, "savedata.json"), JsonUtility.ToJson(save));
+            Save(save);
             Advertisement.TestReady = true;
             Advertisement.TestResult = ShowResult.Finished;
             try

@@ -12,6 +12,7 @@ namespace Game.Tests
         [Fact]
         public void BuyingRollUnlocksItAndCancellingParryChangesNothing()
         {
+            Save(new SaveData { totalExp = 20000 });
             Start();
             Run("wait 1", "tap StartButton", "wait 1", "tap SkillShopButton", "wait 0.2");
             Assert.Equal(new[] { "Parry", "Rolling" }, Skills());

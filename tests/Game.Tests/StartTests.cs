@@ -22,6 +22,13 @@ namespace Game.Tests
 
         protected void Start() { Host.Program.Start(); }
 
+        // Writes the save file that the game loads at start.
+        protected void Save(SaveData data)
+        {
+            Directory.CreateDirectory(dataDir);
+            File.WriteAllText(Path.Combine(dataDir, "savedata.json"), JsonUtility.ToJson(data));
+        }
+
         protected void Run(params string[] commands)
         {
             foreach (var c in commands) Host.Program.Execute(c);

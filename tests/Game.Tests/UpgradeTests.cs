@@ -11,6 +11,7 @@ namespace Game.Tests
         [Fact]
         public void PowerUpRaisesLifeAndKeepsItAfterRestart()
         {
+            Save(new SaveData { totalExp = 1000 });
             Start();
             Run("wait 1", "tap StartButton", "wait 1", "tap UpgradeButton", "wait 0.5", "tap LifeButton", "tap PowerUpButton");
             Assert.Equal("LIFE:110>120", Text("ParamLabel"));
@@ -28,8 +29,7 @@ namespace Game.Tests
         [Fact]
         public void PowerUpIsDisabledAtLevelLimit()
         {
-            Directory.CreateDirectory(dataDir);
-            File.WriteAllText(Path.Combine(dataDir, "savedata.json"), JsonUtility.ToJson(new SaveData { level = 499, tutorialID = 1 }));
+            Save(new SaveData { level = 499, tutorialID = 1, totalExp = 999999999 });
             Start();
             Run("wait 1", "tap StartButton", "wait 1", "tap UpgradeButton", "wait 0.5", "tap AttackButton", "tap PowerUpButton", "wait 0.1");
             Assert.Equal(500, TSaveDataManager.Instance.data.level);
