@@ -52,10 +52,13 @@ namespace Host
             return true;
         }
 
+        // NAME, or NAME#N for the N-th active object of that name.
         public static GameObject FindActive(string name)
         {
+            int n = 1, hash = name.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n)) name = name.Substring(0, hash);
             return Object.FindObjectsOfType<Transform>().Select(t => t.gameObject)
-                .FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+                .Where(g => g.name == name && g.activeInHierarchy).Skip(n - 1).FirstOrDefault();
         }
 
         // NGUI's touch: press, release and click on the object.
@@ -104,13 +107,35 @@ namespace Host
                 if (label.enabled && label.gameObject.activeInHierarchy && !string.IsNullOrEmpty(label.text))
                     lines.Add("label " + label.name + ": " + label.text.Replace("\n", " / "));
             }
+            foreach (var text in Object.FindObjectsOfType<UnityEngine.UI.Text>())
+            {
+                if (text.enabled && text.gameObject.activeInHierarchy && !string.IsNullOrEmpty(text.text))
+                    lines.Add("text " + text.name + ": " + text.text.Replace("\n", " / "));
+            }
+            foreach (var bar in Object.FindObjectsOfType<UIProgressBar>())
+            {
+                if (bar.gameObject.activeInHierarchy) lines.Add(string.Format(CultureInfo.InvariantCulture, "bar {0}: {1:0.##}", bar.name, bar.value));
+            }
+            foreach (var t in Object.FindObjectsOfType<UIToggle>())
+            {
+                if (t.gameObject.activeInHierarchy) lines.Add("toggle " + t.name + ": " + (t.value ? "on" : "off"));
+            }
+            foreach (var item in Object.FindObjectsOfType<AvatarItem>())
+            {
+                if (item.transform.parent != null) lines.Add("part " + item.name + " on " + item.transform.parent.name);
+            }
+            var skins = SkinManager.Instance;
+            if (skins != null)
+                lines.Add("skins " + string.Join(", ", skins.skins.Where(k => k.model != null && k.model.activeSelf).Select(k => k.model.name)));
             foreach (var c in Object.FindObjectsOfType<Invector.vCharacter>())
             {
                 if (!c.gameObject.activeInHierarchy) continue;
                 var ai = c as SimpleAI;
-                lines.Add(string.Format(CultureInfo.InvariantCulture, "character {0} at {1} health {2}/{3}{4}{5}",
+                var melee = c.GetComponent<vMeleeManager>();
+                lines.Add(string.Format(CultureInfo.InvariantCulture, "character {0} at {1} health {2}/{3}{4}{5}{6}",
                     c.name, c.transform.position, c.currentHealth, c.maxHealth, c.isDead ? " dead" : "",
-                    ai != null ? " state " + ai.currentState : ""));
+                    ai != null ? " state " + ai.currentState : "",
+                    melee != null && melee.currentMeleeWeaponRA != null ? " weapon " + melee.currentMeleeWeaponRA.name : ""));
             }
             return string.Join("\n", lines);
         }

@@ -14,6 +14,8 @@ public class CutSceneManager : SingletonMonoBehaviour<CutSceneManager>
     
     public Cutscene cut;
 
+    float fullLength;
+
     /// <summary>
     /// カットシーンの座標を指定する
     /// </summary>
@@ -39,10 +41,12 @@ public class CutSceneManager : SingletonMonoBehaviour<CutSceneManager>
 
     /// <summary>
     /// Limits the cutscene length to the end of the named section, so that only this section plays;
-    /// an unknown name gives length 0.
+    /// an unknown name gives length 0. Section lengths are measured on the full length kept from the first call.
     /// </summary>
     public void Play(string movieName)
     {
+        if (fullLength <= 0f) fullLength = this.cut.length;
+        this.cut.length = fullLength;
         float last = 0f;
         for (int i = 0; i < this.cut.GetSections().Length; i++)
         {

@@ -172,9 +172,9 @@ public class GameScene : SingletonMonoBehaviour<GameScene>
 				bool unlockUpdate = false;
 				var list = mm.GetUnlockMissionList (mm.data);
 				list.ForEach(val=>{
-					// The check uses the current mission's group, so every entry in the list gets
-					// a toast while that group is still locked.
-					if (!mm.IsUnlockGroupe(mm.data._GroupeID)){
+					// The check uses the same group number that is saved below, so each entry
+					// gets its toast only on the first clear.
+					if (!mm.IsUnlockGroupe(mm.data._UnlockGroupe)){
 						SingletonMonoBehaviour<UIToasts>.instance.AddToasts(
               string.Format ("Unlock!\n{0}", tm.GetMissionTitleText(val)));
 						unlockUpdate = true;

@@ -141,8 +141,7 @@ public class NCMBGameScene : MonoBehaviour
     
     isBattleEnd = true;
 
-    // NCMBObjectToData does not read win or lose, so these counts start from 0 and the saved
-    // object carries only this battle's result.
+    // The record's win and lose counts, plus this battle's result.
     var data = util.NCMBObjectToData( invaderData);
     if( isWin)
     {

@@ -56,9 +56,6 @@ public class NCMBUtil : MonoBehaviour
     return data;
   }
 
-  /// <summary>
-  /// win and lose are not read, so callers get their default values.
-  /// </summary>
   public NCMBData NCMBObjectToData( NCMBObject data)
   {
     var a = new NCMBData();
@@ -71,6 +68,8 @@ public class NCMBUtil : MonoBehaviour
     a.lifeLv      = Convert.ToInt32( data["lifeLv"]);
     a.staminaLv   = Convert.ToInt32( data["staminaLv"]);
     a.attackLv    = Convert.ToInt32( data["attackLv"]);
+    a.win         = Convert.ToInt32( data["win"]);
+    a.lose        = Convert.ToInt32( data["lose"]);
     return a;
   }
 

@@ -264,7 +264,7 @@ public class SimpleAI : vCharacter
                                             if (lastActionPoint == null)
                                             {
                                                 //再生できるかどうか?
-                                                if (rand > act.playRate)
+                                                if (rand < act.playRate)
                                                 {
                                                     DoAction(x);
                                                 }
@@ -276,7 +276,7 @@ public class SimpleAI : vCharacter
                                                 if (act.actionGroupeID != lastActionPlayGroupe || lastActionOverride)
                                                 {
                                                     //再生できるかどうか?
-                                                    if (rand > x.currentAction.playRate)
+                                                    if (rand < x.currentAction.playRate)
                                                     {
                                                         DoAction(x);
                                                     }
@@ -353,10 +353,9 @@ public class SimpleAI : vCharacter
                     .AddTo(this);
 
 
-            this.ObserveEveryValueChanged(x => SingletonMonoBehaviour<ObjectManager>.Instance)
+            // The player's health itself is watched, not the manager, which only arrives once.
+            this.ObserveEveryValueChanged(x => SingletonMonoBehaviour<ObjectManager>.Instance == null ? 1f : SingletonMonoBehaviour<ObjectManager>.Instance.player.currentHealth)
                 .Where(x => currentState != STATE.DEAD)
-                .Where(x => x != null)
-                .Select(x=>x.player.currentHealth)
                 .Where(x=>x<=0)
                 .Take(1)
                 .Subscribe(x =>
@@ -1097,6 +1096,9 @@ public class SimpleAI : vCharacter
 
 
         RagdollInit();
+
+        // Every kill counts in the save's total (the status screen's TOTALKILL).
+        SingletonMonoBehaviour<TSaveDataManager>.Instance.data.totalKill++;
 
         if (SingletonMonoBehaviour<MissionJudge>.Instance != null)
         {

@@ -1,4 +1,4 @@
-// Stand-in for Opsive Behavior Designer's runtime: shared variables, tasks, and a BehaviorTree that ticks the tasks it is given once a frame.
+// Stand-in for Opsive Behavior Designer's runtime: shared variables, tasks, and a BehaviorTree that ticks the tasks it is given once a frame (a ParentTask ticks its children itself).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -27,12 +27,20 @@ namespace BehaviorDesigner.Runtime
 	{
 		public List<Task> tasks = new List<Task>();
 
-		// Without composites, each task runs on its own: started, updated every frame, ended and restarted once it stops running.
+		// A parent's children belong to the same tree.
+		void Adopt(Task t)
+		{
+			t.Owner = this;
+			if (t is ParentTask p) foreach (var c in p.children) Adopt(c);
+			t.OnAwake();
+		}
+
+		// Each top task runs on its own: started, updated every frame, ended and restarted once it stops running.
 		void Update()
 		{
 			foreach (var t in tasks.ToArray())
 			{
-				if (t.Owner != this) { t.Owner = this; t.OnAwake(); }
+				if (t.Owner != this) Adopt(t);
 				if (!t.started) { t.started = true; t.OnStart(); }
 				if (t.OnUpdate() != TaskStatus.Running) { t.started = false; t.OnEnd(); }
 			}
@@ -65,6 +73,7 @@ namespace BehaviorDesigner.Runtime.Tasks
 	}
 
 	public abstract class Action : Task { }
+	public abstract class ParentTask : Task { public List<Task> children = new List<Task>(); }
 	public abstract class Conditional : Task { }
 
 	[AttributeUsage(AttributeTargets.Class)]

@@ -1,4 +1,5 @@
 // Stand-in for Invector's vCharacter and third-person player (motor, controller, camera, HUD) with this game's edits: moves on the "Horizontal"/"Vertical" axes, attacks on "Attack".
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -52,7 +53,9 @@ namespace Invector.CharacterController
 		public v3rdPersonCamera tpCamera;
 		public vHUDController hud;
 		public vMeleeManager meleeManager;
+		public float throwPower = 10f;
 		vTriggerAction triggerAction;
+		vCollectableMelee collectable;
 		float groundY;
 
 		void Awake()
@@ -102,17 +105,42 @@ namespace Invector.CharacterController
 				meleeManager.Attack();
 			}
 			if (Input.GetButtonDown("Action") && triggerAction != null) CustomActionCall();
+			if (collectable != null && collectable.isEquipped) collectable = null;
+			if (hud != null) hud.ShowPrompts(collectable != null ? collectable.message : null, triggerAction != null ? triggerAction.message : null);
+			if (Input.GetButtonDown("EquipRight") && collectable != null) { SetWeapon(collectable.gameObject); collectable = null; }
+			else if (Input.GetButtonDown("EquipRight") && meleeManager != null && meleeManager.currentCollectableRA != null) meleeManager.DropRightWeapon();
+			if (Input.GetButtonDown("Throw") && meleeManager != null && meleeManager.currentCollectableRA != null && meleeManager.CurrentWeapon.isThrowItem) ThrowWeapon();
 		}
 
 		void OnTriggerEnter(Collider other)
 		{
 			var t = other.GetComponent<vTriggerAction>();
 			if (t != null) triggerAction = t;
+			var c = other.GetComponentInParent<vCollectableMelee>();
+			if (c != null && !c.isEquipped) collectable = c;
 		}
 
 		void OnTriggerExit(Collider other)
 		{
 			if (triggerAction != null && other.gameObject == triggerAction.gameObject) triggerAction = null;
+			if (collectable != null && other.GetComponentInParent<vCollectableMelee>() == collectable) collectable = null;
+		}
+
+		// The held weapon leaves the hand forward as a flying ThrowItem (the game's damage carrier) that hits with the melee manager's tags.
+		void ThrowWeapon()
+		{
+			var c = meleeManager.currentCollectableRA;
+			bool destroy = c.destroyOnDrop;
+			c.destroyOnDrop = false;
+			meleeManager.DropRightWeapon();
+			c.destroyOnDrop = destroy;
+			c.transform.position = transform.position + transform.forward + Vector3.up;
+			var type = Type.GetType("ThrowItem, Game");
+			if (type != null) type.GetField("vmm").SetValue(c.gameObject.AddComponent(type), meleeManager);
+			var body = c.GetComponent<Rigidbody>();
+			if (body == null) return;
+			body.isKinematic = false;
+			body.AddForce(transform.forward * throwPower + Vector3.up * 2f, ForceMode.Impulse);
 		}
 
 		public void SetWeapon(GameObject weapon)
@@ -162,6 +190,8 @@ namespace Invector.CharacterController
 	{
 		public Slider healthSlider;
 		public Slider staminaSlider;
+		public UILabel equipText, interactableText;
+		public Text itemText;
 		public string currentText;
 		float textEnd;
 
@@ -170,6 +200,14 @@ namespace Invector.CharacterController
 			currentText = text;
 			textEnd = Time.time + duration + fadeDuration;
 			Debug.Log("[hud] " + text);
+		}
+
+		// The pickup's name and the trigger action's text show while the player stands at them.
+		public void ShowPrompts(string item, string action)
+		{
+			if (equipText != null) { equipText.enabled = item != null; equipText.text = item ?? ""; }
+			if (itemText != null) { itemText.enabled = item != null; itemText.text = item ?? ""; }
+			if (interactableText != null) { interactableText.enabled = action != null; interactableText.text = action ?? ""; }
 		}
 
 		void Update()

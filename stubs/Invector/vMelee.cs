@@ -1,4 +1,4 @@
-// Stand-in for Invector's melee combat (vMeleeManager, vMeleeWeapon, vCollectableMelee, vTriggerAction) with this game's edits: an attack sends TakeDamage to tagged characters within the weapon's reach.
+// Stand-in for Invector's melee combat (vMeleeManager, vMeleeWeapon, vCollectableMelee, vTriggerAction) with this game's edits: an attack sends TakeDamage to tagged characters within the weapon's reach (and the hitbox's RedirectedOnTriggerEnter to the weapon).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -55,6 +55,7 @@ public class vMeleeManager : MonoBehaviour
 			d.hitPosition = Vector3.Lerp(transform.position, target.transform.position, 0.5f) + Vector3.up;
 			if (attackName != null) d.attackName = attackName;
 			if (w.hitParticles != null) Instantiate(w.hitParticles, d.hitPosition, Quaternion.identity);
+			w.SendMessage("RedirectedOnTriggerEnter", col, SendMessageOptions.DontRequireReceiver);
 			target.SendMessage("TakeDamage", d, SendMessageOptions.DontRequireReceiver);
 		}
 	}
@@ -63,6 +64,9 @@ public class vMeleeManager : MonoBehaviour
 	{
 		var anim = GetComponent<Animator>();
 		var hand = anim != null ? anim.GetBoneTransform(HumanBodyBones.RightHand) : null;
+		// A held item that FIKHoldHandItem places at the ROOT (a vehicle to ride) goes under the character itself.
+		var fik = weapon.GetComponent("FIKHoldHandItem");
+		if (fik != null && fik.GetType().GetField("setpos").GetValue(fik).ToString() == "ROOT") hand = null;
 		weapon.SetParent(hand != null ? hand : transform, false);
 		weapon.localPosition = Vector3.zero;
 		weapon.localRotation = Quaternion.identity;

@@ -1,0 +1,45 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class PropTests : GameRun
+    {
+        [Fact]
+        public void CartCarriesTheDownedBodyUntilDroppedAndTheAnimalCarriesItsRider()
+        {
+            Save(new SaveData { tutorialID = 1 });
+            Start();
+            Run("wait 1", "tap StartButton", "wait 1", "tap MissionButton", "wait 1", "tap MissionRowFree", "wait 6");
+            var player = ObjectManager.Instance.player;
+            var body = GameObject.Find("DownedBody");
+            Assert.Equal("DragBody", body.GetComponentInChildren<HagManager>().tag);
+
+            player.transform.position = new Vector3(-37.5f, 0, 0);
+            Run("wait 0.2", "press EquipRight", "axis Horizontal -1", "wait 0.3", "axis Horizontal 0");
+            Assert.Equal("Load", body.transform.parent.name);
+            Run("axis Vertical 1", "wait 0.5", "axis Vertical 0");
+            Assert.True(body.transform.position.z > 2);
+            Run("press EquipRight", "wait 0.1");
+            Assert.Null(body.transform.parent);
+
+            var animal = GameObject.Find("Animal");
+            var anim = animal.GetComponent<Animator>();
+            Assert.Equal(WeaponMoveItem.STATE.MOVE, animal.GetComponent<WeaponMoveItem>().currentState);
+            player.transform.position = animal.transform.position;
+            float z = player.transform.position.z;
+            Run("wait 0.1", "press EquipRight", "axis Vertical 1", "wait 1");
+            Assert.True(animal.GetComponent<AnimalVehicle>().isRide);
+            Assert.Equal(1, anim.GetInteger("speed"));
+            Assert.Equal(7f, player.extraMoveSpeed);
+            Assert.Same(player.transform, animal.transform.parent);
+            Assert.True(player.transform.position.z > z + 6);
+            Run("axis Vertical 0", "wait 0.1");
+            Assert.Equal(0, anim.GetInteger("speed"));
+            Run("press EquipRight", "wait 0.5");
+            Assert.False(animal.GetComponent<AnimalVehicle>().isRide);
+            Assert.Equal(WeaponMoveItem.STATE.MOVE, animal.GetComponent<WeaponMoveItem>().currentState);
+            Assert.Equal(4.5f, player.extraMoveSpeed);
+        }
+    }
+}
