@@ -127,6 +127,13 @@ namespace Host
             var skins = SkinManager.Instance;
             if (skins != null)
                 lines.Add("skins " + string.Join(", ", skins.skins.Where(k => k.model != null && k.model.activeSelf).Select(k => k.model.name)));
+            foreach (var b in Object.FindObjectsOfType<VikingCrewTools.SpeechbubbleBehaviour>())
+                lines.Add("bubble " + (b.objectToFollow != null ? b.objectToFollow.root.name : "") + ": " + b.text);
+            foreach (var k in Object.FindObjectsOfType<KeeperAI>())
+                lines.Add(string.Format(CultureInfo.InvariantCulture, "keeper {0} at {1}{2}{3}{4}", k.name, k.transform.position,
+                    k.isDead ? " down" : "", k.hasMove ? "" : " stopped", k.isMiss ? " caught" : ""));
+            foreach (var cut in Object.FindObjectsOfType<Slate.Cutscene>())
+                lines.Add(string.Format(CultureInfo.InvariantCulture, "cutscene {0} time {1:0.##}/{2:0.##}{3}", cut.name, cut.currentTime, cut.length, cut.isActive ? " playing" : ""));
             foreach (var c in Object.FindObjectsOfType<Invector.vCharacter>())
             {
                 if (!c.gameObject.activeInHierarchy) continue;

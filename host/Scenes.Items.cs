@@ -1,5 +1,5 @@
-// Weapons and items in play: the weapon prefabs and data the managers hold, the HUD's pickup prompts and buttons,
-// and one of each item on GameStage, in rows along z at x = 36..44 (away from the start and the missions' goals).
+// Weapons and items in play: the weapon prefabs and data the managers hold, the HUD's pickup prompts and buttons, the NPCs'
+// knock-back passing, and one of each item in the free mission, in rows along z at x = 36..44 (away from the start).
 using System.Collections.Generic;
 using System.Linq;
 using Exploder;
@@ -13,9 +13,9 @@ namespace Host
 {
     public static partial class Scenes
     {
-        // A weapon's parts on root: the pickup (vCollectableMelee, kinematic body, trigger) and its "hitBox" child with
-        // vMeleeWeapon; a ShopItem id adds the row's setup (vCollectableMeleeAutoNameSetting).
-        static vMeleeWeapon Weapon(GameObject root, int id = -1)
+        // A weapon on root: the pickup (vCollectableMelee, kinematic body, trigger), vMeleeWeapon and, to be thrown, a solid
+        // "hitBox" child; a ShopItem id adds the row's setup (vCollectableMeleeAutoNameSetting).
+        static vMeleeWeapon Weapon(GameObject root, int id = -1, bool thrown = false)
         {
             root.AddComponent<vCollectableMelee>().message = root.name;
             root.AddComponent<Rigidbody>().isKinematic = true;
@@ -23,9 +23,10 @@ namespace Host
             reach.isTrigger = true;
             reach.radius = 1;
             if (id >= 0) root.AddComponent<vCollectableMeleeAutoNameSetting>().weaponID = id;
-            var hit = MenuObj("hitBox", root);
-            Box<BoxCollider>(hit, 0.3f, 0.3f, 0.3f, false);
-            return hit.AddComponent<vMeleeWeapon>();
+            if (thrown) Box<BoxCollider>(MenuObj("hitBox", root), 0.3f, 0.3f, 0.3f, false);
+            var w = root.AddComponent<vMeleeWeapon>();
+            w.isThrowItem = thrown;
+            return w;
         }
 
         // WeaponListManager's prefabs (one per ShopItem row, indexed by item ID) and WeaponDataManager's clips and hit effect.
@@ -79,9 +80,20 @@ namespace Host
             ps.playerVmm.hitProperties.hitDamageTags.Add("TakeDmgItem");
         }
 
-        static void Stage_Items()
+        // GameStage: the weapons the managers hold; the NPCs' ragdoll hips pass their knock-back on (DamageTransmission).
+        static void Stage_Weapons()
         {
             Weapons();
+            var npc = Object.FindObjectOfType<CreateNPC>();
+            foreach (var ai in npc.npcObjects.Concat(npc.npcTeacher).Select(p => p.GetComponent<SimpleAI>()).Where(ai => ai != null && ai.hipsRig != null))
+            {
+                ai.puppetHipRig = ai.hipsRig;
+                ai.hipsRig.gameObject.AddComponent<DamageTransmission>().ai = ai;
+            }
+        }
+
+        static void MissionFree_Items()
+        {
             var vmm = Object.FindObjectOfType<vThirdPersonController>().meleeManager;
             // z 0: the bat (row 2) before a target; the golf club (row 4, a shop weapon) stays only once bought.
             Weapon(Place("BaseballBat", null, 36, 0, 0), 2);
@@ -89,8 +101,7 @@ namespace Host
             Dummy("Target1", 39, 0);
 
             // z 6: a chair to throw (ThrowItem on release), a target ahead.
-            var chair = Weapon(Place("Chair", null, 36, 0, 6));
-            chair.isThrowItem = true;
+            var chair = Weapon(Place("Chair", null, 36, 0, 6), -1, true);
             chair.damage = new Damage(20, false, false);
             var tis = chair.gameObject.AddComponent<ThrowItemSetting>();
             tis.activeRagdoll = true;
@@ -145,7 +156,7 @@ namespace Host
             fo.dmg = new Damage(1, false, false);
             fo.targetTags = new List<string> { "Enemy" };
             fo.life = 20;
-            Dummy("Target5", 40, 30, 300);
+            Dummy("Target5", 40, 30, 5000);
             Weapon(Place("Extinguisher", null, 36, 0, 30)).damage = new Damage(10, false, false, null, 0, Vector3.zero, "vsFire");
 
             // z 36: the batting machine facing +x: every 2 s its "InAttack" state (AnimEventCall) shoots a ball.
@@ -203,7 +214,7 @@ namespace Host
             var vm = vend.AddComponent<VendingMachine>();
             vm.createPostion = Place("Outlet", vend, 1.5f, 0, 0).transform;
             vm.createItem = Engine.Prefab("Juice");
-            Weapon(vm.createItem).isThrowItem = true;
+            Weapon(vm.createItem, -1, true);
             vm.soundName = "Vend";
             var act = vend.AddComponent<vTriggerActionCustom>();
             act.sendCallObject = vend;
@@ -222,12 +233,11 @@ namespace Host
             bullet.gameObject.AddComponent<SphereCollider>().isTrigger = true;
             bullet.gameObject.AddComponent<Rigidbody>().isKinematic = true;
             bullet.trackingTarget = tb.transform;
-            bullet.attackTarget = Dummy("Target7", 40, 54).transform.Find("Head");
+            var marder = Dummy("Marder", 40, 54);
+            bullet.attackTarget = marder.transform.Find("Head");
             bullet.currentState = TrackingBullet.STATE.ATTACK;
             bullet.hitEffect = Engine.Prefab("Spark");
-            var wand = Place("MagicWand", null, 36, 0, 57);
-            Weapon(wand);
-            var me = wand.AddComponent<MagicEffect>();
+            var me = Place("MagicWand", null, 36, 0, 57).AddComponent<MagicEffect>();
             me.target = Engine.Prefab("MagicCircle");
             me.childName = "Damage";
             me.vmm = vmm;
@@ -238,15 +248,11 @@ namespace Host
             pd.dmg = new Damage(5, false, false);
             pd.vmm = vmm;
             pd.oneAttack = true;
-            var marder = Dummy("Marder", 44, 54);
             marder.tag = "Marder";
             var ms = marder.gameObject.AddComponent<MarderSender>();
             ms.ai = marder;
             ms.marderTarget = marder.transform;
             ms.targetTags = new[] { "Enemy" };
-            var mz = marder.gameObject.AddComponent<SphereCollider>();
-            mz.isTrigger = true;
-            mz.radius = 3;
         }
     }
 }

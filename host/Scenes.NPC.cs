@@ -45,7 +45,7 @@ namespace Host
         }
     }
 
-    // The tree: hurt, it waits; fleeing, it runs from the danger; walking, it goes from waypoint to waypoint; with a
+    // The tree: hurt, it waits; fleeing, it runs from the danger; walking, it wanders from waypoint to waypoint; with a
     // target (its school object, or the player once angry) it goes there, then uses the object or phones the police.
     class NpcTree : ParentTask
     {
@@ -79,7 +79,8 @@ namespace Host
             else if (walk.OnUpdate() == TaskStatus.Success || way.OnUpdate() == TaskStatus.Success)
             {
                 agent.speed = 1.2f;
-                if (map != null && agent.remainingDistance < 0.5f) agent.SetDestination(map.GetRandomData().point.transform.position);
+                if (map != null && agent.remainingDistance < 0.5f)
+                    agent.SetDestination(map.GetRandomData().point.transform.position + new Vector3(Random.Range(-2f, 2f), 0, Random.Range(-2f, 2f)));
             }
             else if (target.OnUpdate() == TaskStatus.Success)
             {
@@ -95,6 +96,12 @@ namespace Host
         }
     }
 
+    // Stands in for the effect prefab's auto-destruct.
+    class EffectLife : MonoBehaviour
+    {
+        void Start() { Destroy(gameObject, 1f); }
+    }
+
     public static partial class Scenes
     {
         static void Stage_Npc()
@@ -102,6 +109,7 @@ namespace Host
             var soul = Engine.Prefab("SoulEffect").AddComponent<SoulEffect>();
             soul.curve = soul.curveSmooth = new AnimationCurve(new Keyframe(0, 1));
             soul.deleteEffect = Engine.Prefab("SoulHit");
+            soul.deleteEffect.AddComponent<EffectLife>();
             soul.distance = 1f;
             var create = Object.FindObjectOfType<CreateNPC>();
             create.npcObjects = new[] { SchoolNpc("Student", false, Sex.MEN, soul.gameObject), SchoolNpc("StudentGirl", false, Sex.WOMEN, soul.gameObject) };
@@ -112,7 +120,7 @@ namespace Host
             foreach (var d in map.dataList)
             {
                 var point = Box<SphereCollider>(Place("ActionPoint", d.point, 0, 0, 0), 0, 0, 0, true);
-                point.radius = 1f;
+                point.radius = 2f;
                 point.gameObject.AddComponent<SimpleAIAction>().data = new List<ActionData> {
                     new ActionData { actionID = 1, actionGroupeID = 1, showItemID = ActionData.ShowItem.KetaiDenwa },
                     new ActionData { actionID = 2, actionGroupeID = 2, lookMe = true, actionTransform = d.point.transform, useTween = true, moveTweenTime = 0.5f } };
@@ -150,6 +158,7 @@ namespace Host
             nav.speed = 1.2f;
             var hips = Place("Hips", p, 0, 1, 0);
             var hipsRig = hips.AddComponent<Rigidbody>();
+            hipsRig.isKinematic = true;
             hips.AddComponent<SphereCollider>().radius = 0.2f;
             var chest = MenuObj("Chest", MenuObj("Spine", hips));
             Place("Head", chest, 0, 0.5f, 0);
@@ -200,7 +209,7 @@ namespace Host
             hag.rightHand = hands[1];
             hag.layerID = LayerMask.NameToLayer("Ignore Ragdoll");
             hag.hagTransform = hag.transform;
-            hag.resetTransform = new[] { hips.transform };
+            hag.resetTransform = new Transform[0];
             hag.deleteTransform = new[] { ai.actionSensor.transform };
             return p;
         }

@@ -15,9 +15,6 @@ namespace Host
             Engine.RegisterResource("Data/NCMBSetting", () => setting);
         }
 
-        // Kept for Scenes.Result.cs's call: the weapons are Scenes.Items.cs's Weapons().
-        static void OnlineWeapons() { Weapons(); }
-
         // NCMBScene: the profile inputs, next/submit/back buttons and the weapon grid; "Player" is loaded for the preview.
         static void Scene_NCMBScene()
         {

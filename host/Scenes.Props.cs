@@ -1,6 +1,5 @@
-// Downed bodies, vehicles and moving props: the player's parts they use, and one of each on GameStage,
-// in rows along z at x = -36..-44 (away from the start and the missions' goals).
-using System.Linq;
+// Downed bodies, vehicles and moving props: the player's parts they use, and one of each in the free mission,
+// in rows along z at x = -36..-44 (away from the start).
 using FSG.MeshAnimator;
 using Invector;
 using Invector.CharacterController;
@@ -21,7 +20,7 @@ namespace Host
             pl.GetComponent<Animator>().GetBoneTransform(HumanBodyBones.RightHand).gameObject.layer = pl.layer;
         }
 
-        static void Stage_Props()
+        static void MissionFree_Props()
         {
             // z 0: a downed body, and the cart that loads bodies while held (AutoNokkete) with the arrow over it.
             var body = Place("DownedBody", null, -40, 0, 0);
@@ -50,31 +49,29 @@ namespace Host
             arrow.target = cart.transform;
             arrow.offset = Vector3.up * 2;
 
-            // z 6: the animal to ride, wandering while nobody rides it; z 12: a wandering broom that speeds its holder up.
+            // z 6: the animal to ride (its animation mirrors the broom while nobody rides); z 12: a broom wandering in place
+            // until caught, speeding its holder up.
+            var broom = Place("WanderingBroom", null, -38, 0, 12);
+            Weapon(broom);
+            broom.AddComponent<Animator>();
+            var wm = broom.AddComponent<WeaponMoveItem>();
+            wm.randomRange = 0.5f;
+            wm.useExtraMoveSpeed = true;
+            wm.extraMoveSpeed = 8;
+            wm.useStopMoveDistance = true;
+            wm.stopMoveDistance = 0.1f;
             var animal = Place("Animal", null, -38, 0, 6);
             Weapon(animal);
             var av = animal.AddComponent<AnimalVehicle>();
             av.rootBody = animal.transform;
             av.anim = animal.AddComponent<Animator>();
-            av.wmi = animal.AddComponent<WeaponMoveItem>();
-            av.wmi.randomRange = 2;
-            av.wmi.useExtraMoveSpeed = true;
-            av.wmi.extraMoveSpeed = 7;
+            av.wmi = wm;
             var ride = animal.AddComponent<FIKHoldHandItem>();
             ride.setpos = FIKHoldHandItem.SetPostion.ROOT;
             ride.leftFootPostion = Place("LeftStirrup", animal, -0.4f, 0.5f, 0).transform;
             ride.rightFootPostion = Place("RightStirrup", animal, 0.4f, 0.5f, 0).transform;
             ride.bodyPostion = Place("Saddle", animal, 0, 1, 0).transform;
             ride.bodyPostion.gameObject.AddComponent<FreezTransform>();
-            var broom = Place("WanderingBroom", null, -38, 0, 12);
-            Weapon(broom);
-            broom.AddComponent<Animator>();
-            var wm = broom.AddComponent<WeaponMoveItem>();
-            wm.randomRange = 2;
-            wm.useExtraMoveSpeed = true;
-            wm.extraMoveSpeed = 8;
-            wm.useStopMoveDistance = true;
-            wm.stopMoveDistance = 0.1f;
 
             // z 18: the sliding door; z 24: the kiosk (Action: thank you), the stop watch and a label following the animal.
             var door = Place("SlidingDoor", null, -38, 1, 18);
@@ -122,10 +119,6 @@ namespace Host
             var compass = Place("Compass", null, -40, 1, 36).AddComponent<CompassNav>();
             compass.destination = door.transform;
             compass.startTransform = Place("Needle", compass.gameObject, 0, 0, 0).transform;
-
-            // The NPCs' ragdolls pass their knock-back on (DamageTransmission).
-            var npc = Object.FindObjectOfType<CreateNPC>();
-            foreach (var p in npc.npcObjects.Concat(npc.npcTeacher)) p.AddComponent<DamageTransmission>().ai = p.GetComponent<SimpleAI>();
         }
     }
 }

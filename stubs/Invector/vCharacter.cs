@@ -1,4 +1,4 @@
-// Stand-in for Invector's vCharacter and third-person player (motor, controller, camera, HUD) with this game's edits: moves on the "Horizontal"/"Vertical" axes, attacks on "Attack".
+// Stand-in for Invector's vCharacter and third-person player (motor, controller, camera, HUD) with this game's edits: moves on the "Horizontal"/"Vertical" axes, attacks on "Attack", picks up or drops a weapon on "EquipRight", throws it on "Throw".
 using System;
 using UnityEngine;
 using UnityEngine.UI;

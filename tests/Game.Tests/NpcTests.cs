@@ -8,18 +8,24 @@ namespace Game.Tests
 {
     public class NpcTests : GameRun
     {
-        static SimpleAI[] Npcs() { return Object.FindObjectsOfType<SimpleAI>(); }
-
         static string[] Bubbles() { return Object.FindObjectsOfType<SpeechbubbleBehaviour>().Select(b => b.text).ToArray(); }
 
-        void Play()
+        SimpleAI[] Play()
         {
             Save(new SaveData { tutorialID = 1 });
             Start();
             Run("wait 1", "tap StartButton", "wait 1", "tap MissionButton", "wait 1", "tap MissionRow1", "wait 6");
+            return Object.FindObjectsOfType<SimpleAI>();
         }
 
-        // The player stands just behind the NPC and punches.
+        // A walking student with nobody else within reach of a punch.
+        static SimpleAI Lone(SimpleAI[] npcs)
+        {
+            return npcs.First(n => n != null && !n.isTeacher && n.currentState == State.WALK
+                && npcs.All(m => m == null || m == n || Vector3.Distance(m.transform.position, n.transform.position) > 3f));
+        }
+
+        // The player steps just behind the NPC and punches.
         void Punch(SimpleAI ai)
         {
             ObjectManager.Instance.player.transform.position = ai.transform.position - ai.transform.forward;
@@ -29,13 +35,12 @@ namespace Game.Tests
         [Fact]
         public void StudentsFleeWhenHitAndDieCountedLeavingABody()
         {
-            Play();
-            var npcs = Npcs();
+            var npcs = Play();
             Assert.Equal(20, npcs.Count(n => !n.isTeacher));
             Assert.Equal(5, npcs.Count(n => n.isTeacher));
-            Assert.Contains(npcs, n => n.transform.position.magnitude < 27f);
+            Assert.Contains(npcs, n => n.transform.position.magnitude < 27f); // walked off the start points
 
-            var a = npcs.First(n => !n.isTeacher && n.currentState == State.WALK);
+            var a = Lone(npcs);
             Punch(a);
             Assert.Equal(State.FLEE, a.currentState);
             Assert.Equal(40f, a.currentHealth);
@@ -45,7 +50,7 @@ namespace Game.Tests
             Assert.Equal(State.WALK, a.currentState);
 
             MissionJudge.Instance.useManualCouint = true;
-            var b = Npcs().First(n => !n.isTeacher && n != a && n.currentState == State.WALK);
+            var b = Lone(npcs.Where(n => n != a).ToArray());
             string name = b.name;
             for (int i = 0; i < 5; i++) Punch(b);
             Run("wait 0.1");
@@ -59,6 +64,28 @@ namespace Game.Tests
             var body = GameObject.Find(name);
             Assert.Null(body.GetComponent<Invector.vCharacter>());
             Assert.Equal("DragBody", body.GetComponentInChildren<HagManager>().tag);
+        }
+
+        // An action point is taken (its play-rate test could never pass), a hit during the action ragdolls, and the
+        // player's death draws the kill text (the bubble watched the manager instead of the player's health).
+        [Fact]
+        public void ActionPointTakenHitDuringItRagdollsAndPlayerDeathDrawsKillText()
+        {
+            Play();
+            for (int i = 0; i < 10 && Object.FindObjectsOfType<SimpleAIAction>().All(p => p.isLock); i++) Run("wait 0.5");
+            var ai = Lone(Object.FindObjectsOfType<SimpleAI>());
+            ai.transform.position = Object.FindObjectsOfType<SimpleAIAction>().First(p => !p.isLock).transform.position;
+            Run("wait 0.2");
+            Assert.Equal(State.ACTION, ai.currentState);
+            Punch(ai);
+            Assert.True(ai.ragdolled);
+            Run("wait 2.5");
+            Assert.False(ai.ragdolled);
+            Assert.Equal(State.FLEE, ai.currentState);
+
+            ObjectManager.Instance.player.currentHealth = 0;
+            Run("wait 0.1");
+            Assert.Contains(Bubbles(), t => t == "Serves you right!" || t == "That's what you get!");
         }
     }
 }

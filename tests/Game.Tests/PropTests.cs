@@ -25,20 +25,25 @@ namespace Game.Tests
 
             var animal = GameObject.Find("Animal");
             var anim = animal.GetComponent<Animator>();
-            Assert.Equal(WeaponMoveItem.STATE.MOVE, animal.GetComponent<WeaponMoveItem>().currentState);
-            player.transform.position = animal.transform.position;
-            float z = player.transform.position.z;
+            Assert.Equal(1, anim.GetInteger("speed"));
+            player.transform.position = new Vector3(-38, 0, 5.5f);
             Run("wait 0.1", "press EquipRight", "axis Vertical 1", "wait 1");
             Assert.True(animal.GetComponent<AnimalVehicle>().isRide);
-            Assert.Equal(1, anim.GetInteger("speed"));
-            Assert.Equal(7f, player.extraMoveSpeed);
             Assert.Same(player.transform, animal.transform.parent);
-            Assert.True(player.transform.position.z > z + 6);
+            Assert.Equal(1, anim.GetInteger("speed"));
+            Assert.True(animal.transform.position.z > 9);
             Run("axis Vertical 0", "wait 0.1");
             Assert.Equal(0, anim.GetInteger("speed"));
-            Run("press EquipRight", "wait 0.5");
+            Run("press EquipRight", "wait 0.1");
             Assert.False(animal.GetComponent<AnimalVehicle>().isRide);
-            Assert.Equal(WeaponMoveItem.STATE.MOVE, animal.GetComponent<WeaponMoveItem>().currentState);
+
+            var broom = GameObject.Find("WanderingBroom");
+            player.transform.position = broom.transform.position;
+            Run("wait 0.1", "press EquipRight", "wait 0.1");
+            Assert.Equal(WeaponMoveItem.STATE.CATCH, broom.GetComponent<WeaponMoveItem>().currentState);
+            Assert.Equal(8f, player.extraMoveSpeed);
+            Assert.Equal(0.1f, player.stopMoveDistance);
+            Run("press EquipRight", "wait 0.1");
             Assert.Equal(4.5f, player.extraMoveSpeed);
         }
     }
