@@ -62,11 +62,11 @@ public class ParamManager : SingletonMonoBehaviour<ParamManager>
 
     /// <summary>
     /// Upgrades need points strictly above the cost, while Buy needs at least the cost. The cost is
-    /// taken from the current overall level before LevelUp raises it.
+    /// the next overall level's, the price the upgrade screen shows.
     /// </summary>
     public void UpgradeLife()
     {
-        int nextexp = GetNextLevelExp(GetCurrentLevel());
+        int nextexp = GetNextLevelExp(GetCurrentLevel() + 1);
         if (GetNowPoint() > nextexp)
         {
             sm.data.lifeLv += 1;
@@ -78,7 +78,7 @@ public class ParamManager : SingletonMonoBehaviour<ParamManager>
 
     public void UpgradeStamina()
     {
-        int nextexp = GetNextLevelExp(GetCurrentLevel());
+        int nextexp = GetNextLevelExp(GetCurrentLevel() + 1);
         if (GetNowPoint() > nextexp)
         {
             sm.data.staminaLv += 1;
@@ -90,7 +90,7 @@ public class ParamManager : SingletonMonoBehaviour<ParamManager>
 
     public void UpgradeTechniqueLevel()
     {
-        int nextexp = GetNextLevelExp(GetCurrentLevel());
+        int nextexp = GetNextLevelExp(GetCurrentLevel() + 1);
         if (GetNowPoint() > nextexp)
         {
             sm.data.techniqueLevel += 1;
@@ -102,7 +102,7 @@ public class ParamManager : SingletonMonoBehaviour<ParamManager>
 
     public void UpgradeAttack()
     {
-        int nextexp = GetNextLevelExp(GetCurrentLevel());
+        int nextexp = GetNextLevelExp(GetCurrentLevel() + 1);
         if (GetNowPoint() > nextexp)
         {
             sm.data.attackLv += 1;

@@ -19,6 +19,7 @@ namespace Game.Tests
             var saved = JsonUtility.FromJson<SaveData>(File.ReadAllText(Path.Combine(dataDir, "savedata.json")));
             Assert.Equal(2, saved.lifeLv);
             Assert.Equal(2, saved.level);
+            Assert.Equal(900, saved.totalExp);
             Engine.Reset();
             Start();
             Run("wait 1", "tap StartButton", "wait 1", "tap UpgradeButton", "wait 0.5");
