@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using Invector.CharacterController;
 using Invector;
 using Behavior = BehaviorDesigner.Runtime.Behavior;
-using UnityEngine.Networking;
 using DarkTonic.MasterAudio;
 using UniRx;
 

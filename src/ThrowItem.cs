@@ -1,6 +1,5 @@
 using UnityEngine;
 using Invector.CharacterController;
-using UnityEngine.Networking;
 using UniRx;
 using System;
 
