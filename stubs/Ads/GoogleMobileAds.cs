@@ -14,13 +14,10 @@ namespace GoogleMobileAds.Api
 
     public class AdFailedToLoadEventArgs : EventArgs
     {
-        public string Message { get; set; }
     }
 
     public class Reward : EventArgs
     {
-        public string Type { get; set; }
-        public double Amount { get; set; }
     }
 
     public class RewardBasedVideoAd
@@ -37,7 +34,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            if (OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+            if (OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs());
         }
 
         public bool IsLoaded() { return false; }

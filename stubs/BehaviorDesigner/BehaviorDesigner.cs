@@ -54,7 +54,7 @@ namespace BehaviorDesigner.Runtime
 
 namespace BehaviorDesigner.Runtime.Tasks
 {
-	public enum TaskStatus { Inactive, Failure, Success, Running }
+	public enum TaskStatus { Failure, Success, Running }
 
 	public abstract class Task
 	{
@@ -77,16 +77,16 @@ namespace BehaviorDesigner.Runtime.Tasks
 	public abstract class Conditional : Task { }
 
 	[AttributeUsage(AttributeTargets.Class)]
-	public class TaskDescriptionAttribute : Attribute { public readonly string Description; public TaskDescriptionAttribute(string description) { Description = description; } }
+	public class TaskDescriptionAttribute : Attribute { public TaskDescriptionAttribute(string description) { } }
 
 	[AttributeUsage(AttributeTargets.Class)]
-	public class TaskIconAttribute : Attribute { public readonly string IconPath; public TaskIconAttribute(string iconPath) { IconPath = iconPath; } }
+	public class TaskIconAttribute : Attribute { public TaskIconAttribute(string iconPath) { } }
 
 	[AttributeUsage(AttributeTargets.Class)]
-	public class TaskCategoryAttribute : Attribute { public readonly string Category; public TaskCategoryAttribute(string category) { Category = category; } }
+	public class TaskCategoryAttribute : Attribute { public TaskCategoryAttribute(string category) { } }
 
 	[AttributeUsage(AttributeTargets.Field)]
-	public class TooltipAttribute : Attribute { public readonly string Tooltip; public TooltipAttribute(string tooltip) { Tooltip = tooltip; } }
+	public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
 }
 
 namespace BehaviorDesigner.Runtime.Tasks.Movement

@@ -9,7 +9,7 @@ namespace DG.Tweening
 	public delegate void DOSetter<in T>(T pNewValue);
 	public delegate void TweenCallback();
 
-	public enum Ease { Unset, Linear, InQuad, OutQuad, InOutQuad }
+	public enum Ease { Linear, InQuad, OutQuad, InOutQuad }
 
 	public abstract class Tween
 	{

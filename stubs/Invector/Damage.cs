@@ -45,13 +45,8 @@ namespace Invector
 {
 	public class HittEffectInfo
 	{
-		public Vector3 position;
-		public Quaternion rotation;
-		public string attackName;
-
 		public HittEffectInfo(Vector3 position, Quaternion rotation, string attackName)
 		{
-			this.position = position; this.rotation = rotation; this.attackName = attackName;
 		}
 	}
 }

@@ -78,8 +78,6 @@ namespace Invector
 
 	public class v_SpriteHealth : MonoBehaviour
 	{
-		public int lastDamage;
-
-		public void Damage(int value) { lastDamage = value; }
+		public void Damage(int value) { }
 	}
 }

@@ -36,7 +36,5 @@ public class LODSwitcher : MonoBehaviour
 public class PSMeshRendererUpdater : MonoBehaviour
 {
 	public bool IsActive;
-	public GameObject MeshObject;
-
-	public void UpdateMeshEffect(GameObject go) { MeshObject = go; }
+	public void UpdateMeshEffect(GameObject go) { }
 }

@@ -11,7 +11,6 @@ namespace NCMB
     {
         public NCMBException(string errorCode, string message) : base(message) { ErrorCode = errorCode; }
         public string ErrorCode { get; set; }
-        public string ErrorMessage { get { return Message; } }
     }
 
     public class NCMBObject

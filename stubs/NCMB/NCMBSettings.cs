@@ -5,7 +5,5 @@ namespace NCMB
 {
     public class NCMBSettings : MonoBehaviour
     {
-        public string applicationKey;
-        public string clientKey;
     }
 }

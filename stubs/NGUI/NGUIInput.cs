@@ -39,16 +39,11 @@ public class EventDelegate
 		list.Clear();
 		list.Add(new EventDelegate(callback));
 	}
-
-	public static bool Remove(List<EventDelegate> list, Callback callback)
-	{
-		return list != null && list.RemoveAll(d => d.mCallback == callback) > 0;
-	}
 }
 
 public class UIButtonColor : MonoBehaviour
 {
-	public enum State { Normal, Hover, Pressed, Disabled }
+	public enum State { Normal, Disabled }
 
 	public State state = State.Normal;
 }
@@ -57,11 +52,6 @@ public class UIButton : UIButtonColor
 {
 	public static UIButton current;
 	public List<EventDelegate> onClick = new List<EventDelegate>();
-
-	public bool isEnabled
-	{
-		get { return enabled && gameObject.activeInHierarchy; }
-	}
 }
 
 public class UIEventTrigger : MonoBehaviour

@@ -4,9 +4,6 @@ using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 	public int maxPerLine;
@@ -49,25 +46,19 @@ public class UIGrid : MonoBehaviour
 			int a = maxPerLine > 0 ? i % maxPerLine : i;
 			int b = maxPerLine > 0 ? i / maxPerLine : 0;
 			float z = list[i].localPosition.z;
-			list[i].localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(a * cellWidth, -b * cellHeight, z)
-				: new Vector3(b * cellWidth, -a * cellHeight, z);
+			list[i].localPosition = new Vector3(a * cellWidth, -b * cellHeight, z);
 		}
 	}
 }
 
 public class UIScrollView : MonoBehaviour
 {
-	public Vector2 dragAmount;
-
 	public void SetDragAmount(float x, float y, bool updateScrollbars)
 	{
-		dragAmount = new Vector2(Mathf.Clamp01(x), Mathf.Clamp01(y));
 	}
 
 	public void ResetPosition()
 	{
-		dragAmount = Vector2.zero;
 	}
 }
 
@@ -104,7 +95,6 @@ public class UIFollowTarget : MonoBehaviour
 {
 	public Transform target;
 	public Camera gameCamera;
-	public Camera uiCamera;
 
 	public virtual void Start()
 	{

@@ -40,14 +40,6 @@ public abstract class UITweener : MonoBehaviour
 
 	public void PlayForward() { Play(true); }
 
-	public void PlayReverse() { Play(false); }
-
-	public void ResetToBeginning()
-	{
-		tweenFactor = mDir > 0f ? 0f : 1f;
-		Sample(tweenFactor);
-	}
-
 	protected abstract void Sample(float factor);
 }
 

@@ -9,7 +9,6 @@ public abstract class UIRect : MonoBehaviour
 public class UIWidget : UIRect
 {
 	public Color color = Color.white;
-	public int depth;
 	public int width = 100;
 	public int height = 100;
 
@@ -28,7 +27,6 @@ public class UIWidget : UIRect
 public class UILabel : UIWidget
 {
 	public string text = "";
-	public int fontSize = 16;
 }
 
 public class UISprite : UIWidget

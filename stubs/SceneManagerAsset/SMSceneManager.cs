@@ -3,19 +3,13 @@ using UnityEngine.SceneManagement;
 
 public class SMSceneConfiguration
 {
-	public readonly string name;
-
-	public SMSceneConfiguration(string name)
-	{
-		this.name = name;
-	}
 }
 
 public static class SMSceneConfigurationLoader
 {
 	public static SMSceneConfiguration LoadActiveConfiguration(string name)
 	{
-		return new SMSceneConfiguration(name);
+		return new SMSceneConfiguration();
 	}
 }
 
@@ -25,11 +19,8 @@ public class SMLevelProgress
 
 public class SMSceneManager
 {
-	public readonly SMSceneConfiguration configuration;
-
 	public SMSceneManager(SMSceneConfiguration configuration)
 	{
-		this.configuration = configuration;
 	}
 
 	public SMLevelProgress LevelProgress { get; set; }

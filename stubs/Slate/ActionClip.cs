@@ -79,10 +79,10 @@ namespace Slate
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
-	public class CategoryAttribute : Attribute { public readonly string category; public CategoryAttribute(string category) { this.category = category; } }
+	public class CategoryAttribute : Attribute { public CategoryAttribute(string category) { } }
 
 	[AttributeUsage(AttributeTargets.Class)]
-	public class DescriptionAttribute : Attribute { public readonly string description; public DescriptionAttribute(string description) { this.description = description; } }
+	public class DescriptionAttribute : Attribute { public DescriptionAttribute(string description) { } }
 
 	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
 	public class AnimatableParameterAttribute : Attribute

@@ -3,7 +3,6 @@ namespace UnityEngine.UI
 {
 	public class Slider : MonoBehaviour
 	{
-		public float minValue;
 		public float maxValue = 1f;
 		public float value;
 	}

@@ -106,7 +106,6 @@ namespace UniRx
         static readonly Action Nop = () => { };
 
         public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext) { return source.Subscribe(RxObserver.Create(onNext, Rethrow, Nop)); }
-        public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action<Exception> onError) { return source.Subscribe(RxObserver.Create(onNext, onError, Nop)); }
         public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action onCompleted) { return source.Subscribe(RxObserver.Create(onNext, Rethrow, onCompleted)); }
         public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action<Exception> onError, Action onCompleted) { return source.Subscribe(RxObserver.Create(onNext, onError, onCompleted)); }
     }

@@ -6,8 +6,7 @@ using UnityEngine.SceneManagement;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-	public enum Space { World = 0, Self = 1 }
-	[Flags] public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+	[Flags] public enum HideFlags { None = 0, HideAndDontSave = 61 }
 
 	public class Object
 	{
@@ -39,14 +38,8 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, true, false, default(Vector3), default(Quaternion)); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, null, true, true, position, rotation); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Cloner.Clone(original, parent, true, true, position, rotation); }
-		public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent, false, false, default(Vector3), default(Quaternion)); }
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Cloner.Clone(original, parent, instantiateInWorldSpace, false, default(Vector3), default(Quaternion)); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
 
 		internal Object CloneRaw() { var o = (Object)MemberwiseClone(); o.id = ++lastId; o.destroyed = false; return o; }
 
@@ -58,9 +51,6 @@ namespace UnityEngine
 			else Engine.destroyQueue.Add(obj);
 		}
 		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
-		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			var go = target as GameObject ?? (target as Component)?.go;
@@ -72,7 +62,6 @@ namespace UnityEngine
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type) { var l = Find(type, true); return l.Count > 0 ? l[0] : null; }
 		public static T[] FindObjectsOfType<T>() where T : Object { var l = Find(typeof(T), false); var r = new T[l.Count]; for (int i = 0; i < r.Length; i++) r[i] = (T)l[i]; return r; }
-		public static Object[] FindObjectsOfType(Type type) { return Find(type, false).ToArray(); }
 		static List<Object> Find(Type type, bool first)
 		{
 			var r = new List<Object>();
@@ -96,7 +85,6 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object", false, null) { }
 		public GameObject(string name) : this(name, false, null) { }
-		public GameObject(string name, params Type[] components) : this(name, false, components) { }
 		internal GameObject(string name, bool isPrefab, Type[] types)
 		{
 			objName = name;
@@ -117,7 +105,6 @@ namespace UnityEngine
 		public bool isStatic { get; set; }
 		public int layer { get; set; }
 		public string tag { get { return tagName; } set { tagName = value ?? "Untagged"; } }
-		public Scene scene { get { return new Scene(sceneData); } }
 		public bool CompareTag(string t) { return tagName == t; }
 
 		public void SetActive(bool value)
@@ -172,7 +159,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { foreach (var c in comps) if (!c.destroyed && type.IsInstanceOfType(c)) return c; return null; }
 		public Component GetComponent(string type) { foreach (var c in comps) if (!c.destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c; return null; }
 		public T[] GetComponents<T>() { var l = new List<T>(); foreach (var c in comps) if (c is T t && !c.destroyed) l.Add(t); return l.ToArray(); }
-		public Component[] GetComponents(Type type) { var l = new List<Component>(); foreach (var c in comps) if (!c.destroyed && type.IsInstanceOfType(c)) l.Add(c); return l.ToArray(); }
 
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive) { var l = new List<Component>(); Collect(typeof(T), includeInactive, true, l); return l.Count > 0 ? (T)(object)l[0] : default(T); }
@@ -180,7 +166,6 @@ namespace UnityEngine
 		public Component GetComponentInChildren(Type type, bool includeInactive) { var l = new List<Component>(); Collect(type, includeInactive, true, l); return l.Count > 0 ? l[0] : null; }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { var l = new List<Component>(); Collect(typeof(T), includeInactive, false, l); var r = new T[l.Count]; for (int i = 0; i < r.Length; i++) r[i] = (T)(object)l[i]; return r; }
-		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { var l = new List<Component>(); Collect(type, includeInactive, false, l); return l.ToArray(); }
 		bool Collect(Type type, bool inactive, bool first, List<Component> into)
 		{
@@ -191,9 +176,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponentInParent<T>() { var r = GetComponentsInParent(typeof(T), false, true); return r.Count > 0 ? (T)(object)r[0] : default(T); }
-		public Component GetComponentInParent(Type type) { var r = GetComponentsInParent(type, false, true); return r.Count > 0 ? r[0] : null; }
-		public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-		public T[] GetComponentsInParent<T>(bool includeInactive) { var l = GetComponentsInParent(typeof(T), includeInactive, false); var r = new T[l.Count]; for (int i = 0; i < r.Length; i++) r[i] = (T)(object)l[i]; return r; }
 		List<Component> GetComponentsInParent(Type type, bool inactive, bool first)
 		{
 			var l = new List<Component>();
@@ -230,17 +212,9 @@ namespace UnityEngine
 		}
 
 		public void SendMessage(string methodName) { Engine.Send(this, methodName, null, SendMessageOptions.RequireReceiver, 0); }
-		public void SendMessage(string methodName, object value) { Engine.Send(this, methodName, value, SendMessageOptions.RequireReceiver, 0); }
 		public void SendMessage(string methodName, SendMessageOptions options) { Engine.Send(this, methodName, null, options, 0); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { Engine.Send(this, methodName, value, options, 0); }
-		public void BroadcastMessage(string methodName) { Engine.Send(this, methodName, null, SendMessageOptions.RequireReceiver, 1); }
-		public void BroadcastMessage(string methodName, object parameter) { Engine.Send(this, methodName, parameter, SendMessageOptions.RequireReceiver, 1); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { Engine.Send(this, methodName, null, options, 1); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { Engine.Send(this, methodName, parameter, options, 1); }
-		public void SendMessageUpwards(string methodName) { Engine.Send(this, methodName, null, SendMessageOptions.RequireReceiver, 2); }
-		public void SendMessageUpwards(string methodName, object value) { Engine.Send(this, methodName, value, SendMessageOptions.RequireReceiver, 2); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { Engine.Send(this, methodName, null, options, 2); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { Engine.Send(this, methodName, value, options, 2); }
 	}
 
 	public class Component : Object
@@ -281,42 +255,23 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public Component GetComponent(string type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public Component[] GetComponents(Type type) { return go.GetComponents(type); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(false); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
-		public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type, false); }
-		public Component GetComponentInChildren(Type type, bool includeInactive) { return go.GetComponentInChildren(type, includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
 		public Component[] GetComponentsInChildren(Type type) { return go.GetComponentsInChildren(type, false); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return go.GetComponentsInChildren(type, includeInactive); }
 		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
-		public Component GetComponentInParent(Type type) { return go.GetComponentInParent(type); }
-		public T[] GetComponentsInParent<T>() { return go.GetComponentsInParent<T>(false); }
-		public T[] GetComponentsInParent<T>(bool includeInactive) { return go.GetComponentsInParent<T>(includeInactive); }
 
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName) { go.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object parameter) { go.BroadcastMessage(methodName, parameter); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { go.BroadcastMessage(methodName, options); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { go.BroadcastMessage(methodName, parameter, options); }
-		public void SendMessageUpwards(string methodName) { go.SendMessageUpwards(methodName); }
-		public void SendMessageUpwards(string methodName, object value) { go.SendMessageUpwards(methodName, value); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { go.SendMessageUpwards(methodName, options); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { go.SendMessageUpwards(methodName, value, options); }
 	}
 
 	public class Behaviour : Component
 	{
 		internal bool on = true;
 		public bool enabled { get { return on; } set { if (on == value) return; on = value; Refresh(); } }
-		public bool isActiveAndEnabled { get { return on && (object)go != null && go.activeInHierarchy; } }
 	}
 	public class ScriptableObject : Object
 	{

@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine's Transform and RectTransform: parent/child hierarchy with really composed world position, rotation and scale.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -65,29 +64,7 @@ namespace UnityEngine
 		}
 		public Transform FindChild(string n) { return Find(n); }
 		public IEnumerator GetEnumerator() { return kids.ToArray().GetEnumerator(); }
-		public int GetSiblingIndex() { return (object)par == null ? 0 : par.kids.IndexOf(this); }
-		public void SetSiblingIndex(int index)
-		{
-			if ((object)par == null) return;
-			par.kids.Remove(this);
-			par.kids.Insert(Math.Max(0, Math.Min(index, par.kids.Count)), this);
-		}
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void DetachChildren() { foreach (var k in kids.ToArray()) k.SetParent(null, true); }
 		public bool IsChildOf(Transform p) { for (var t = this; (object)t != null; t = t.par) if ((object)t == p) return true; return false; }
-
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-		public void Translate(Vector3 translation, Space relativeTo) { position += relativeTo == Space.Self ? TransformDirection(translation) : translation; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-		public void Rotate(Vector3 eulers, Space relativeTo) { Turn(Quaternion.Euler(eulers), relativeTo); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-		public void Rotate(Vector3 axis, float angle, Space relativeTo) { Turn(Quaternion.AngleAxis(angle, axis), relativeTo); }
-		void Turn(Quaternion q, Space relativeTo) { if (relativeTo == Space.Self) lr = lr * q; else rotation = q * rotation; }
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
 			var q = Quaternion.AngleAxis(angle, axis);
@@ -95,7 +72,6 @@ namespace UnityEngine
 			rotation = q * rotation;
 		}
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
 		{
@@ -114,15 +90,11 @@ namespace UnityEngine
 			return Div(Quaternion.Inverse(lr) * (p - lp), ls);
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		static Vector3 Div(Vector3 a, Vector3 b) { return new Vector3(b.x != 0f ? a.x / b.x : 0f, b.y != 0f ? a.y / b.y : 0f, b.z != 0f ? a.z / b.z : 0f); }
 	}
 
 	public sealed class RectTransform : Transform
 	{
-		public Vector2 anchorMin, anchorMax, pivot = new Vector2(0.5f, 0.5f), sizeDelta = new Vector2(100f, 100f);
-		public Vector2 anchoredPosition { get { return new Vector2(lp.x, lp.y); } set { lp = new Vector3(value.x, value.y, lp.z); } }
-		public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
 	}
 }

@@ -9,18 +9,13 @@ namespace UnityEngine
 		public Vector3 position;
 		public float radius;
 		public BoundingSphere(Vector3 pos, float rad) { position = pos; radius = rad; }
-		public BoundingSphere(Vector4 packed) { position = new Vector3(packed.x, packed.y, packed.z); radius = packed.w; }
 	}
 
 	public struct CullingGroupEvent
 	{
 		public int index { get; internal set; }
 		public bool isVisible { get; internal set; }
-		public bool wasVisible { get; internal set; }
 		public int currentDistance { get; internal set; }
-		public int previousDistance { get; internal set; }
-		public bool hasBecomeVisible { get { return isVisible && !wasVisible; } }
-		public bool hasBecomeInvisible { get { return !isVisible && wasVisible; } }
 	}
 
 	public class CullingGroup : IDisposable
@@ -56,17 +51,8 @@ namespace UnityEngine
 		public void Dispose() { groups.Remove(this); onStateChanged = null; spheres = new BoundingSphere[0]; count = 0; }
 		public void SetBoundingSpheres(BoundingSphere[] array) { spheres = array ?? new BoundingSphere[0]; count = spheres.Length; Resize(); }
 		public void SetBoundingSphereCount(int n) { count = Math.Max(0, Math.Min(n, spheres.Length)); Resize(); }
-		public void EraseSwapBack(int index)
-		{
-			count--;
-			spheres[index] = spheres[count];
-			bands[index] = bands[count]; seen[index] = seen[count];
-		}
 		public void SetBoundingDistances(float[] d) { distances = d ?? new float[0]; }
 		public void SetDistanceReferencePoint(Transform t) { refTransform = t; }
-		public void SetDistanceReferencePoint(Vector3 p) { refTransform = null; refPoint = p; }
-		public bool IsVisible(int index) { return index >= 0 && index < count; }
-		public int GetDistance(int index) { return index >= 0 && index < count && seen[index] ? bands[index] : 0; }
 		void Resize()
 		{
 			if (bands.Length < spheres.Length) { Array.Resize(ref bands, spheres.Length); Array.Resize(ref seen, spheres.Length); }
@@ -86,7 +72,7 @@ namespace UnityEngine
 			{
 				int b = Band(i);
 				if (seen[i] && bands[i] == b) continue;
-				CullingGroupEvent e = new CullingGroupEvent { index = i, isVisible = true, wasVisible = seen[i], currentDistance = b, previousDistance = seen[i] ? bands[i] : 0 };
+				CullingGroupEvent e = new CullingGroupEvent { index = i, isVisible = true, currentDistance = b };
 				bands[i] = b; seen[i] = true;
 				if (onStateChanged != null) onStateChanged(e);
 			}

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's PlayerPrefs (a JSON file in Engine.DataPath) and JsonUtility (public and [SerializeField] fields, on System.Text.Json).
+// Stand-in for UnityEngine's JsonUtility (public and [SerializeField] fields, on System.Text.Json).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,51 +11,6 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-	public static class PlayerPrefs
-	{
-		sealed class Store
-		{
-			public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-			public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
-			public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
-		}
-		static Store store;
-		static string file;
-
-		static Store S
-		{
-			get
-			{
-				string f = Path.Combine(Engine.DataPath, "playerprefs.json");
-				if (store != null && f == file) return store;
-				file = f;
-				try { store = File.Exists(f) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(f)) : null; }
-				catch (Exception e) { Debug.LogWarning("PlayerPrefs file unreadable: " + e.Message); store = null; }
-				return store = store ?? new Store();
-			}
-		}
-		internal static void Drop() { store = null; file = null; }
-
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) { int v; return S.ints.TryGetValue(key, out v) ? v : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { float v; return S.floats.TryGetValue(key, out v) ? v : defaultValue; }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) { string v; return S.strings.TryGetValue(key, out v) ? v : defaultValue; }
-		public static void SetInt(string key, int value) { var s = S; Remove(s, key); s.ints[key] = value; Save(); }
-		public static void SetFloat(string key, float value) { var s = S; Remove(s, key); s.floats[key] = value; Save(); }
-		public static void SetString(string key, string value) { var s = S; Remove(s, key); s.strings[key] = value ?? ""; Save(); }
-		public static bool HasKey(string key) { var s = S; return s.ints.ContainsKey(key) || s.floats.ContainsKey(key) || s.strings.ContainsKey(key); }
-		public static void DeleteKey(string key) { Remove(S, key); Save(); }
-		public static void DeleteAll() { store = new Store(); Save(); }
-		public static void Save()
-		{
-			var s = S;
-			File.WriteAllText(file, JsonSerializer.Serialize(s, new JsonSerializerOptions { WriteIndented = true }));
-		}
-		static void Remove(Store s, string key) { s.ints.Remove(key); s.floats.Remove(key); s.strings.Remove(key); }
-	}
-
 	public static class JsonUtility
 	{
 		static readonly Dictionary<Type, FieldInfo[]> cache = new Dictionary<Type, FieldInfo[]>();
@@ -76,11 +31,6 @@ namespace UnityEngine
 			var o = New(type);
 			using (var doc = JsonDocument.Parse(json)) ReadObject(doc.RootElement, o);
 			return o;
-		}
-		public static void FromJsonOverwrite(string json, object objectToOverwrite)
-		{
-			if (string.IsNullOrEmpty(json) || objectToOverwrite == null) return;
-			using (var doc = JsonDocument.Parse(json)) ReadObject(doc.RootElement, objectToOverwrite);
 		}
 
 		static object New(Type t)

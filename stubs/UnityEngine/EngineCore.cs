@@ -30,7 +30,6 @@ namespace UnityEngine
 		internal sealed class Invocation { public MonoBehaviour mb; public string name; public double at; public float rate; public bool dead; }
 
 		internal static readonly Dictionary<string, Action> sceneBuilders = new Dictionary<string, Action>();
-		internal static readonly List<string> sceneOrder = new List<string>();
 		internal static readonly Dictionary<string, Func<Object>> resources = new Dictionary<string, Func<Object>>();
 		internal static readonly Dictionary<string, Object> loadedResources = new Dictionary<string, Object>();
 		internal static List<GameObject> objects = new List<GameObject>();
@@ -46,7 +45,6 @@ namespace UnityEngine
 
 		public static void RegisterScene(string name, Action build)
 		{
-			if (!sceneBuilders.ContainsKey(name)) sceneOrder.Add(name);
 			sceneBuilders[name] = build;
 		}
 		public static void RegisterResource(string path, Func<Object> load) { resources[path] = load; loadedResources.Remove(path); }
@@ -54,7 +52,7 @@ namespace UnityEngine
 
 		public static void Boot(Assembly game, string firstScene)
 		{
-			var early = new List<MethodInfo>(); var late = new List<MethodInfo>();
+			var late = new List<MethodInfo>();
 			Type[] types;
 			try { types = game.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types; }
 			foreach (var t in types)
@@ -62,11 +60,9 @@ namespace UnityEngine
 				if (t == null) continue;
 				foreach (var m in t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					var a = m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>();
-					if (a != null && m.GetParameters().Length == 0) (a.loadType == RuntimeInitializeLoadType.BeforeSceneLoad ? early : late).Add(m);
+					if (m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>() != null && m.GetParameters().Length == 0) late.Add(m);
 				}
 			}
-			foreach (var m in early) RunStatic(m);
 			SceneManager.LoadNow(firstScene, LoadSceneMode.Single);
 			foreach (var m in late) RunStatic(m);
 		}
@@ -113,9 +109,9 @@ namespace UnityEngine
 			foreach (var g in objects) { g.destroyed = true; foreach (var c in g.comps) c.destroyed = true; }
 			objects = new List<GameObject>(); behaviours = new List<Component>(); pendingStart = new List<Component>(); pendingAwake = new List<GameObject>();
 			coroutines = new List<Coroutine>(); invokes = new List<Invocation>(); destroyQueue = new List<Object>(); delayedDestroy = new List<KeyValuePair<Object, double>>();
-			buildTargets.Clear(); sceneBuilders.Clear(); sceneOrder.Clear(); resources.Clear(); loadedResources.Clear();
+			buildTargets.Clear(); sceneBuilders.Clear(); resources.Clear(); loadedResources.Clear();
 			fixedAcc = 0; QuitRequested = false; Object.lastId = 0;
-			Time.Reset(); Input.Reset(); PlayerPrefs.Drop(); SceneManager.Reset(); Application.Reset(); Screen.Reset(); QualitySettings.Reset(); Cursor.Reset(); Gizmos.color = Color.white;
+			Time.Reset(); Input.Reset(); SceneManager.Reset(); Application.Reset(); Screen.Reset(); QualitySettings.Reset(); Gizmos.color = Color.white;
 			OnReset?.Invoke();
 		}
 
@@ -184,19 +180,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void CallOnAll(string message, object arg)
-		{
-			foreach (var g in objects.ToArray())
-				if (!g.destroyed && !g.prefab)
-					foreach (var c in g.comps.ToArray())
-						if (c.awoken && !c.destroyed)
-						{
-							var m = TypeMessages.Named(c.GetType(), message);
-							if (arg != null && m.m1 != null) Call(c, m.m1, arg);
-							else if (m.m0 != null) Call(c, m.m0, null);
-						}
-		}
-
 		internal static void Send(GameObject g, string name, object arg, SendMessageOptions opt, int mode)
 		{
 			if ((object)g == null || g.destroyed) return;
@@ -224,7 +207,7 @@ namespace UnityEngine
 			foreach (var k in g.tr.kids) CollectActive(k.go, into);
 		}
 
-		internal static Coroutine StartCo(MonoBehaviour mb, IEnumerator e, string name)
+		internal static Coroutine StartCo(MonoBehaviour mb, IEnumerator e)
 		{
 			if (e == null) { Debug.LogError("StartCoroutine: routine is null"); return null; }
 			if ((object)mb.go == null || !mb.go.activeInHierarchy || mb.destroyed)
@@ -232,7 +215,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { owner = mb, routine = e, name = name };
+			var c = new Coroutine { owner = mb };
 			c.stack.Push(e);
 			coroutines.Add(c);
 			Advance(c);

@@ -5,7 +5,7 @@ using UnityEngine.Events;
 
 namespace UnityEngine
 {
-	internal sealed class SceneData { public string name; public int handle, buildIndex; public bool loaded; }
+	internal sealed class SceneData { public string name; public int handle; public bool loaded; }
 }
 
 namespace UnityEngine.SceneManagement
@@ -17,18 +17,6 @@ namespace UnityEngine.SceneManagement
 		internal SceneData d;
 		internal Scene(SceneData d) { this.d = d; }
 		public string name { get { return d?.name; } }
-		public bool isLoaded { get { return d != null && d.loaded; } }
-		public int buildIndex { get { return d != null ? d.buildIndex : -1; } }
-		public int handle { get { return d != null ? d.handle : 0; } }
-		public bool IsValid() { return d != null && d.loaded; }
-		public GameObject[] GetRootGameObjects()
-		{
-			var l = new List<GameObject>();
-			if (d != null) foreach (var g in Engine.objects) if (!g.destroyed && !g.prefab && (object)g.tr.par == null && g.sceneData == d) l.Add(g);
-			return l.ToArray();
-		}
-		public static bool operator ==(Scene a, Scene b) { return a.d == b.d; }
-		public static bool operator !=(Scene a, Scene b) { return a.d != b.d; }
 		public override bool Equals(object o) { return o is Scene s && s.d == d; }
 		public override int GetHashCode() { return d != null ? d.handle : 0; }
 	}
@@ -44,16 +32,9 @@ namespace UnityEngine.SceneManagement
 		public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 		public static event UnityAction<Scene> sceneUnloaded;
 
-		internal static SceneData DdolScene { get { return ddol ?? (ddol = new SceneData { name = "DontDestroyOnLoad", handle = --handles - 1000000, buildIndex = -1, loaded = true }); } }
+		internal static SceneData DdolScene { get { return ddol ?? (ddol = new SceneData { name = "DontDestroyOnLoad", handle = --handles - 1000000, loaded = true }); } }
 
 		public static int sceneCount { get { return loaded.Count; } }
-		public static Scene GetActiveScene() { return new Scene(active); }
-		public static bool SetActiveScene(Scene scene)
-		{
-			if (scene.d == null || !scene.d.loaded || !loaded.Contains(scene.d)) return false;
-			active = scene.d;
-			return true;
-		}
 		public static Scene GetSceneAt(int index) { return new Scene(loaded[index]); }
 		public static Scene GetSceneByName(string name)
 		{
@@ -73,14 +54,6 @@ namespace UnityEngine.SceneManagement
 		}
 		public static bool UnloadScene(string sceneName) { return UnloadScene(GetSceneByName(sceneName)); }
 		public static bool UnloadScene(Scene scene) { return Unload(scene.d); }
-		public static AsyncOperation UnloadSceneAsync(string sceneName) { return UnloadSceneAsync(GetSceneByName(sceneName)); }
-		public static AsyncOperation UnloadSceneAsync(Scene scene)
-		{
-			if (scene.d == null || !scene.d.loaded) return null;
-			var op = new AsyncOperation();
-			requests.Add(() => { Unload(scene.d); op.Finish(); });
-			return op;
-		}
 
 		internal static void FrameBoundary()
 		{
@@ -109,10 +82,9 @@ namespace UnityEngine.SceneManagement
 				foreach (var s in loaded.ToArray()) Drop(s);
 				Engine.Compact();
 			}
-			var d = new SceneData { name = name, handle = ++handles, buildIndex = Engine.sceneOrder.IndexOf(name), loaded = true };
+			var d = new SceneData { name = name, handle = ++handles, loaded = true };
 			loaded.Add(d);
 			if (mode == LoadSceneMode.Single || active == null) active = d;
-			if (mode == LoadSceneMode.Single) Time.levelLoad = Time.tD;
 			Action build;
 			if (!Engine.sceneBuilders.TryGetValue(name ?? "", out build))
 				Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");

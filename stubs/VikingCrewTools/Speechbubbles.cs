@@ -16,9 +16,7 @@ namespace VikingCrewTools
 			var b = go.AddComponent<SpeechbubbleBehaviour>();
 			b.objectToFollow = objectToFollow;
 			b.text = text;
-			b.type = type;
 			b.timeToLive = timeToLive;
-			b.color = color;
 			b.offset = offset;
 			b.Follow();
 			return b;
@@ -29,9 +27,7 @@ namespace VikingCrewTools
 	{
 		public Transform objectToFollow;
 		public string text;
-		public SpeechbubbleManager.SpeechbubbleType type;
 		public float timeToLive;
-		public Color color;
 		public Vector3 offset;
 
 		internal void Follow()
