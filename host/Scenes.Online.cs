@@ -34,11 +34,18 @@ namespace Host
             s.selectWeaponArea = MenuObj("SelectWeaponArea", root);
             s.weaponItemGrid = MenuObj("WeaponGrid", s.selectWeaponArea).AddComponent<UIGrid>();
             s.loadingView = MenuObj("NCMBLoading", root);
-            var b = s.buttonPrefab = Engine.Prefab("NCMBWeaponButton");
+            s.buttonPrefab = WeaponButton("NCMBWeaponButton");
+        }
+
+        // The weapon list's button prefab (NCMBWeaponButton), shared by NCMBScene and WeaponEquipmentUI.
+        static GameObject WeaponButton(string name)
+        {
+            var b = Engine.Prefab(name);
             b.AddComponent<UIButton>();
             var wb = b.AddComponent<NCMBWeaponButton>();
             wb.button = b.AddComponent<NguiButtonRx>();
             wb.title = MenuLabel("WeaponTitle", b);
+            return b;
         }
 
         // Modal: the registering dialog's label and its button back to MainMenu.

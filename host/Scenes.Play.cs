@@ -204,7 +204,7 @@ namespace Host
             return t;
         }
 
-        // GameStage: ground, GameScene with the mission banner, CreateNPC with start points and NPC prefabs, waypoints, school managers.
+        // GameStage: ground, GameScene with the mission banner, CreateNPC with start points (its prefabs: Stage_Npc), waypoints, school managers.
         static void Scene_GameStage()
         {
             Box<BoxCollider>(Place("Ground", null, 0, -0.5f, 0), 200, 1, 200, false);
@@ -222,36 +222,12 @@ namespace Host
             var npc = MenuObj("CreateNPC", null).AddComponent<CreateNPC>();
             npc.cgs = npc.gameObject.AddComponent<CullingGroupSettingNPC>();
             npc.startPostionList = new[] { -20, 20 }.SelectMany(x => new[] { -20, 20 }.Select(z => Place("NPCStart", npc.gameObject, x, 0, z).transform)).ToList();
-            npc.npcObjects = new[] { NpcPrefab("Student", false) };
-            npc.npcTeacher = new[] { NpcPrefab("Teacher", true) };
             var map = MenuObj("WayPointMap", null).AddComponent<WayPointMap>();
             map.dataList = Enumerable.Range(0, 4).Select(i => new WayPpointData { point = Place("WayPoint" + i, map.gameObject, i % 2 * 30 - 15, 0, i / 2 * 30 - 15) }).ToList();
             var school = MenuObj("SchoolSystem", null);
             school.AddComponent<SchoolObjectManager>();
             school.AddComponent<SchoolScheduleManager>();
             Extras("Stage_");
-        }
-
-        // A plain student or teacher (SimpleAI with the parts its Awake reads); the NPC job's Stage_* parts refine it.
-        static GameObject NpcPrefab(string name, bool teacher)
-        {
-            var p = Engine.Prefab(name);
-            p.tag = "Enemy";
-            var anim = p.AddComponent<Animator>();
-            p.AddComponent<Rigidbody>();
-            p.AddComponent<CapsuleCollider>().center = Vector3.up;
-            var nav = p.AddComponent<NavMeshAgent>();
-            Place("Head", p, 0, 1.5f, 0);
-            var ai = p.AddComponent<SimpleAI>();
-            ai.isTeacher = teacher;
-            ai.itemList = new ActionItemList();
-            var c = p.AddComponent<CullingAnimSetting>();
-            c.ai = ai;
-            c.go = p;
-            c.anim = anim;
-            c.nav = nav;
-            c.defaultSpeed = c.fleeSpeed = c.hideSpeed = nav.speed;
-            return p;
         }
 
         // A mission's goal: MissionJudge counting the given targets.

@@ -45,11 +45,7 @@ namespace Host
             w.grid = grid.AddComponent<UIGrid>();
             w.ucc = grid.AddComponent<UICenterOnChild>();
             w.closeButton = MenuButton<NguiButtonRx>("WeaponCloseButton", w.gameObject, 19);
-            var b = w.buttonItem = Engine.Prefab("WeaponButton");
-            b.AddComponent<UIButton>();
-            var wb = b.AddComponent<NCMBWeaponButton>();
-            wb.button = b.AddComponent<NguiButtonRx>();
-            wb.title = MenuLabel("WeaponButtonTitle", b);
+            w.buttonItem = WeaponButton("WeaponButton");
         }
 
         // Player: labels on PlayerScene's menu and game-over buttons, InputViewManager over the touch buttons, DeadEventer on the player.

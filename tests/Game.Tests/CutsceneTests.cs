@@ -12,7 +12,7 @@ namespace Game.Tests
         {
             Save(new SaveData { tutorialID = 1 });
             Start();
-            Run("wait 1", "tap StartButton", "wait 1", "tap MissionButton", "wait 1", "tap MissionRow1");
+            OpenMission("MissionRow1");
             while (!Loaded("CutScene")) Engine.Step();
             Engine.Step();
             var opening = GameObject.Find("OpeningCutscene").GetComponent<Cutscene>();

@@ -12,7 +12,8 @@ namespace Game.Tests
         public void MenuOpensSettingsAndWeaponsEquipsOnlyAllowedWeaponAndShowsGameOver()
         {
             Start();
-            Run("wait 1", "tap StartButton", "wait 1", "tap MissionButton", "wait 1", "tap MissionRow1", "wait 8");
+            OpenMission("MissionRow1");
+            Run("wait 8");
             var om = ObjectManager.Instance;
             var vmm = Object.FindObjectOfType<PlayerScene>().playerVmm;
             Assert.True(om.buttons.parryButton.activeSelf);

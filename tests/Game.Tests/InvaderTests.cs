@@ -41,7 +41,7 @@ namespace Game.Tests
         {
             Save(new SaveData { name = "Bob", schoolName = "North", ncmbID = User("Bob", "North", 0), tutorialID = 1 });
             Start();
-            Run("wait 1", "tap StartButton", "wait 1", "tap MissionButton", "wait 1", "tap MissionRow1");
+            OpenMission("MissionRow1");
             for (int i = 0; i < 40 && (GameScene.Instance == null || GameScene.Instance.currentState != GameScene.STATE.PLAY); i++) Run("wait 0.5");
             for (int i = 0; i < 14 && Invader() == null; i++) Run("wait 0.5");
             return Invader();

@@ -12,7 +12,8 @@ namespace Game.Tests
         {
             Save(new SaveData { tutorialID = 1 });
             Start();
-            Run("wait 1", "tap StartButton", "wait 1", "tap MissionButton", "wait 1", "tap MissionRowFree", "wait 6");
+            OpenMission("MissionRowFree");
+            Run("wait 6");
             var player = ObjectManager.Instance.player;
             Assert.Null(GameObject.Find("GolfClub"));
 

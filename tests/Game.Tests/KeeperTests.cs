@@ -11,7 +11,8 @@ namespace Game.Tests
             save.clearMissionIDList.AddRange(new[] { 1, 2, 3, 4, 5 });
             Save(save);
             Start();
-            Run("wait 1", "tap StartButton", "wait 1", "tap MissionButton", "wait 1", "tap MissionRow6", "wait 6");
+            OpenMission("MissionRow6");
+            Run("wait 6");
             return Object.FindObjectOfType<KeeperAI>();
         }
 

@@ -14,7 +14,8 @@ namespace Game.Tests
         {
             Save(new SaveData { tutorialID = 1 });
             Start();
-            Run("wait 1", "tap StartButton", "wait 1", "tap MissionButton", "wait 1", "tap MissionRow1", "wait 6");
+            OpenMission("MissionRow1");
+            Run("wait 6");
             return Object.FindObjectsOfType<SimpleAI>();
         }
 

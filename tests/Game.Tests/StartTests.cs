@@ -29,6 +29,12 @@ namespace Game.Tests
             File.WriteAllText(Path.Combine(dataDir, "savedata.json"), JsonUtility.ToJson(data));
         }
 
+        // From the title through the main menu's mission list to the mission row ROW (MissionRow1, MissionRowFree, ...).
+        protected void OpenMission(string row)
+        {
+            Run("wait 1", "tap StartButton", "wait 1", "tap MissionButton", "wait 1", "tap " + row);
+        }
+
         protected void Run(params string[] commands)
         {
             foreach (var c in commands) Host.Program.Execute(c);
