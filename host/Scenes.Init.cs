@@ -24,7 +24,7 @@ namespace Host
             go.AddComponent<GameSpeed>();
             go.AddComponent<RewardManager>();
             go.AddComponent<AvatarManager>().adata = new AvatarData();
-            go.AddComponent<WeaponListManager>().weaponList = new GameObject[0];
+            go.AddComponent<WeaponListManager>();
             go.AddComponent<WeaponDataManager>();
             var toasts = go.AddComponent<UIToasts>();
             toasts.root = MenuObj("Toasts", go).transform;

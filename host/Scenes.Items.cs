@@ -29,18 +29,14 @@ namespace Host
             return w;
         }
 
-        // WeaponListManager's prefabs (one per ShopItem row, indexed by item ID) and WeaponDataManager's clips and hit effect.
-        static void Weapons()
+        // InitScene: WeaponListManager's prefabs (one per ShopItem row, indexed by item ID) and WeaponDataManager's clips and hit effect.
+        static void InitScene_Weapons()
         {
-            var wd = WeaponDataManager.Instance;
-            if (wd.soundList == null || wd.soundList.Length == 0)
-            {
-                wd.audioSource = Engine.Prefab("WeaponAudio");
-                wd.soundList = new[] { "Hit", "Recoil", "Guard" }.Select(n => new AudioClip { name = n }).ToArray();
-                wd.hitEffectList = new[] { Engine.Prefab("HitEffect") };
-            }
-            var wl = WeaponListManager.Instance;
-            if (wl.weaponList.Length > 0) return;
+            var wd = Object.FindObjectOfType<WeaponDataManager>();
+            wd.audioSource = Engine.Prefab("WeaponAudio");
+            wd.soundList = new[] { "Hit", "Recoil", "Guard" }.Select(n => new AudioClip { name = n }).ToArray();
+            wd.hitEffectList = new[] { Engine.Prefab("HitEffect") };
+            var wl = Object.FindObjectOfType<WeaponListManager>();
             var rows = Google2u.ShopItem.Instance.Rows;
             wl.weaponList = new GameObject[rows.Max(r => r._itemID) + 1];
             foreach (var r in rows) Weapon(wl.weaponList[r._itemID] = Engine.Prefab(r._en.Replace(" ", "")), r._itemID);
@@ -80,10 +76,9 @@ namespace Host
             ps.playerVmm.hitProperties.hitDamageTags.Add("TakeDmgItem");
         }
 
-        // GameStage: the weapons the managers hold; the NPCs' ragdoll hips pass their knock-back on (DamageTransmission).
+        // GameStage: the NPCs' ragdoll hips pass their knock-back on (DamageTransmission).
         static void Stage_Weapons()
         {
-            Weapons();
             var npc = Object.FindObjectOfType<CreateNPC>();
             foreach (var ai in npc.npcObjects.Concat(npc.npcTeacher).Select(p => p.GetComponent<SimpleAI>()).Where(ai => ai != null && ai.hipsRig != null))
             {

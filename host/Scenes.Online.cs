@@ -18,7 +18,6 @@ namespace Host
         // NCMBScene: the profile inputs, next/submit/back buttons and the weapon grid; "Player" is loaded for the preview.
         static void Scene_NCMBScene()
         {
-            Weapons();
             var root = MenuObj("NCMBScene", null);
             var s = root.AddComponent<NCMBScene>();
             s.util = root.AddComponent<NCMBUtil>();

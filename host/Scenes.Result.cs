@@ -39,7 +39,6 @@ namespace Host
         // WeaponEquipmentUI ("WeaponSettingSystem"): the weapon grid centred by UICenterOnChild, the weapon button prefab and close.
         static void Scene_WeaponEquipmentUI()
         {
-            Weapons();
             var w = MenuObj("WeaponSettingSystem", null).AddComponent<WeaponEquipmentManager>();
             var grid = MenuObj("WeaponEquipGrid", w.gameObject);
             w.grid = grid.AddComponent<UIGrid>();

@@ -137,11 +137,16 @@ namespace Host
             return p;
         }
 
-        // Player: AvatarManager's models list (until InitScene holds it) and the player's skins (SkinManager, defaults 0, 3, 6 shown).
+        // InitScene: AvatarManager's part models.
+        static void InitScene_Avatar()
+        {
+            var am = Object.FindObjectOfType<AvatarManager>();
+            am.avaterItems = AvatarModels(am);
+        }
+
+        // Player: the player's skins (SkinManager, defaults 0, 3, 6 shown).
         static void Player_Avatar()
         {
-            var am = AvatarManager.Instance;
-            if (am.avaterItems == null) am.avaterItems = AvatarModels(am);
             var player = GameObject.Find("3rdPersonController");
             string[] parts = { "Tops", "Bottoms", "Face" };
             player.AddComponent<SkinManager>().skins = Enumerable.Range(0, 9).Select(i => new SkinData
