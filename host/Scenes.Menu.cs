@@ -25,9 +25,11 @@ namespace Host
         static T MenuButton<T>(string name, GameObject parent, int textId = 0) where T : NguiButtonRx
         {
             var g = MenuObj(name, parent);
-            g.AddComponent<UIButton>();
+            var button = g.AddComponent<UIButton>();
             if (textId > 0) MenuLabel(name + "Label", g, textId);
-            return g.AddComponent<T>();
+            var rx = g.AddComponent<T>();
+            rx.button = button;
+            return rx;
         }
 
         static StateChangeActionCore MenuMotion(StateChangeActionCore a)

@@ -23,7 +23,7 @@ namespace UnityEngine
 				string p = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
 				if (string.IsNullOrEmpty(p)) p = Path.Combine(Directory.GetCurrentDirectory(), "savedata");
 				Directory.CreateDirectory(p);
-				return p;
+				return Path.GetFullPath(p);
 			}
 		}
 

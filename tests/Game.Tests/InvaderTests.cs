@@ -73,6 +73,9 @@ namespace Game.Tests
         [Fact]
         public void BeingBeatenAddsAWinToTheInvaderAndUploadsTheCapture()
         {
+            // A data folder given relative to the working directory, as a player may set it.
+            Directory.SetCurrentDirectory(Path.GetDirectoryName(dataDir));
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.GetFileName(dataDir));
             string alice = User("Alice", "Sakura", 5, win: 2, lose: 3);
             PlayAsBob();
             Assert.Equal("ElectricGuitar(Clone)", Invader().meleeManager.currentCollectableRA.name);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -28,8 +29,21 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PowerUpIsDisabledAtLevelLimit()
+        public void PowerUpIsDisabledWhenPointsAreShortAndAtLevelLimit()
         {
+            var log = new List<string>();
+            Engine.Output = log.Add;
+            try
+            {
+                Start();
+                Run("wait 1", "tap StartButton", "wait 1", "tap UpgradeButton", "wait 0.5", "tap LifeButton", "tap PowerUpButton");
+            }
+            finally { Engine.Output = System.Console.WriteLine; }
+            Assert.Contains("PowerUpButton is disabled", log);
+            Assert.DoesNotContain(log, l => l.StartsWith("[error]"));
+            var data = TSaveDataManager.Instance.data;
+            Assert.Equal(new[] { 1, 1, 0 }, new[] { data.level, data.lifeLv, data.totalExp });
+            Engine.Reset();
             Save(new SaveData { level = 499, tutorialID = 1, totalExp = 999999999 });
             Start();
             Run("wait 1", "tap StartButton", "wait 1", "tap UpgradeButton", "wait 0.5", "tap AttackButton", "tap PowerUpButton", "wait 0.1");
