@@ -40,9 +40,9 @@ public class AnimalVehicle : MonoBehaviour {
 		)
 		.Subscribe (x => {
 			x.Normalize ();
-			// After Normalize the magnitude is either 0 or 1, so the cast gives 0 or 1. Any input
+			// After Normalize the magnitude is 0 or about 1, so rounding gives 0 or 1. Any input
 			// at all counts as full speed.
-			anim.SetInteger ("speed", (int)x.magnitude);
+			anim.SetInteger ("speed", Mathf.RoundToInt(x.magnitude));
 			//移動量が０じゃなかったら移動処理
 			if(x.magnitude > 0){
 				Move(vc);

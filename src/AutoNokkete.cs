@@ -66,6 +66,7 @@ public class AutoNokkete : MonoBehaviour {
 					hm.NonGravityReset(); //重力設定を戻して
 					hm.root.transform.parent = null; //ペアレントを消す
 				}
+				t.parent = null;
 			}
 		}).AddTo (gameObject); //オブジェクトが消滅したら処理終了
 	}

@@ -285,14 +285,14 @@ public class AvatarManager : SingletonMonoBehaviour<AvatarManager>
     {
         Debug.Log("削除タイプ:" + data._itemType);
             
-        // This check uses the raw type without the right offset; only hair, type 12, is affected,
-        // and that type is never paired.
-        if (!items.ContainsKey(data._itemType) && data._itemType == 12)
+        // Removing a worn hair item (type 12) shows the default hair again. This check uses the raw
+        // type without the right offset, as hair is never paired.
+        if (items.ContainsKey(data._itemType) && data._itemType == 12)
         {
             //追加アバターのデフォルトのかつら
             if (ObjectManager.instance != null)
             {
-                ObjectManager.instance.defaultHair.gameObject.SetActive(false);
+                ObjectManager.instance.defaultHair.gameObject.SetActive(true);
             }
             
         }
@@ -338,7 +338,7 @@ public class AvatarManager : SingletonMonoBehaviour<AvatarManager>
                 adata.footID = data._avterID;
                 break;
             case HumanBodyBones.Head:
-                // Types 0 and 3 both write eyeID, and type 5 writes faceID, the same field the
+                // Type 0 writes eyeID and type 3 earID; type 5 writes faceID, the same field the
                 // FACE skin uses.
                 if (data._itemType == 0)
                 {
@@ -351,7 +351,7 @@ public class AvatarManager : SingletonMonoBehaviour<AvatarManager>
                     adata.mouthID = data._avterID;
                 }else if (data._itemType == 3)
                 {
-                    adata.eyeID = data._avterID;
+                    adata.earID = data._avterID;
                 }else if (data._itemType == 4)
                 {
                     adata.headID = data._avterID;

@@ -42,8 +42,8 @@ public class BattingMachine : MonoBehaviour {
 		.Where (x => vmm != null)
 		.Where (x => bulletStart)
 		.Subscribe (x => {
-			// A new bullet is made every tick, even if the last one was never shot, and only the
-			// newest one stays reachable through bulletModel.
+			// A new bullet is made every tick; one that was never shot is removed first.
+			if (bulletModel != null) Destroy (bulletModel);
 			bulletModel = Instantiate (setting.bulletModel);
 			// The bullet is kept kinematic while parented so physics does not push it off the
 			// start point.
@@ -78,6 +78,7 @@ public class BattingMachine : MonoBehaviour {
 			// up plus 10 forward, applied once as an impulse.
 			Vector3 force = transform.up * setting.upPower + transform.forward * setting.fowerdPower + transform.right * setting.horizonPower;
 			bulletModel.GetComponent<Rigidbody> ().AddForce (force, ForceMode.Impulse);
+			bulletModel = null;
 		}
 	}
 }

@@ -80,7 +80,8 @@ public class BulletItem : ThrowItem {
 			MasterAudio.PlaySound (hitSoundName);
 			//ダメージ送信
 			col.gameObject.transform.SendMessage("TakeDamage",dmg,SendMessageOptions.DontRequireReceiver);
-			CreateTakeDamageObject();
+			// Only an explosive bullet also blasts; the hit above already showed the effect.
+			if (isExplosive) CreateTakeDamageObject();
 			Delete ();
 			return;
 		}

@@ -13,7 +13,6 @@ public class CCDObject : MonoBehaviour {
 		}
 		// Publish lets both branches below watch the same parent-change stream.
 		var pub = this.ObserveEveryValueChanged (x => x.transform.parent).Publish();
-		pub.Connect();
 		pub.Where (x => x != null)
 			.Where (x => LayerMask.LayerToName (x.gameObject.layer) == "Player")
 			.Subscribe (x => {
@@ -26,5 +25,7 @@ public class CCDObject : MonoBehaviour {
 			.Subscribe (x => {
 				ccd.solver.target = null;
 			}).AddTo (this.gameObject);
+		// Connected once both branches watch, so the first parent is not missed.
+		pub.Connect();
 	}
 }

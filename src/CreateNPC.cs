@@ -30,9 +30,8 @@ public class CreateNPC : SingletonMonoBehaviour<CreateNPC>
 	/// </summary>
 	public void Create(bool isFor = false, string attackNameLock = "")
 	{
-		// cgs is used here before any null check, so the later cgs checks never help when it is
-		// unset.
-		cgs.Init(SingletonMonoBehaviour<ObjectManager>.Instance.camera);
+		// Without cgs the NPCs still spawn, just without culling.
+		if(cgs != null) cgs.Init(SingletonMonoBehaviour<ObjectManager>.Instance.camera);
 
 		if(isFor){
 			for(int i = 0; i < createValue;i++){

@@ -42,9 +42,9 @@ public class FadeView : MonoBehaviour {
 		var publisher = this.UpdateAsObservable().Publish();
         publisher.Connect();
 
-        // Each frame's step is delayed 0.2 s, so a few steps can still arrive after the state has
-        // moved on.
-        publisher.Where(x => state == FadeState.IN_OUT).Delay(TimeSpan.FromSeconds(0.2f)).Subscribe(x => {
+        // Each frame's step is delayed 0.2 s; a step that arrives after the state has moved on is
+        // dropped.
+        publisher.Where(x => state == FadeState.IN_OUT).Delay(TimeSpan.FromSeconds(0.2f)).Where(x => state == FadeState.IN_OUT).Subscribe(x => {
 
             // Alpha moves by fadeValue per frame, not per second; at 0.1 a fade takes about ten
             // frames.
@@ -60,7 +60,7 @@ public class FadeView : MonoBehaviour {
             fadeImg.color = color;
         }).AddTo(gameObject);
 
-		publisher.Where(x => state == FadeState.IN).Delay(TimeSpan.FromSeconds(0.2f)).Subscribe(x => {
+		publisher.Where(x => state == FadeState.IN).Delay(TimeSpan.FromSeconds(0.2f)).Where(x => state == FadeState.IN).Subscribe(x => {
 
             color.a += fadeValue;
             if (color.a >= 1)
@@ -72,7 +72,7 @@ public class FadeView : MonoBehaviour {
             fadeImg.color = color;
         }).AddTo(gameObject);
 
-		publisher.Where(x => state == FadeState.OUT).Delay(TimeSpan.FromSeconds(0.2f)).Subscribe(x => {
+		publisher.Where(x => state == FadeState.OUT).Delay(TimeSpan.FromSeconds(0.2f)).Where(x => state == FadeState.OUT).Subscribe(x => {
 
             color.a -= fadeValue;
             if (color.a <= 0)

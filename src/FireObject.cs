@@ -30,9 +30,8 @@ public class FireObject : MonoBehaviour {
                 if (destroyEffect != null)
                 {
                     var effect = GameObject.Instantiate(destroyEffect);
-                    // Copies localPosition into a parentless instance, so it only matches the
-                    // fire's place when the fire itself has no parent.
-                    effect.transform.localPosition = this.gameObject.transform.localPosition;
+                    // Placed at the fire's world position, whatever its parent.
+                    effect.transform.position = this.gameObject.transform.position;
                 }
                 StopParticle();
             })

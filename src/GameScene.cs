@@ -172,16 +172,16 @@ public class GameScene : SingletonMonoBehaviour<GameScene>
 				bool unlockUpdate = false;
 				var list = mm.GetUnlockMissionList (mm.data);
 				list.ForEach(val=>{
-					// The check uses the same group number that is saved below, so each entry
+					// The check uses the unlocked mission's group, saved below, so each entry
 					// gets its toast only on the first clear.
-					if (!mm.IsUnlockGroupe(mm.data._UnlockGroupe)){
+					if (!mm.IsUnlockGroupe(val._GroupeID)){
 						SingletonMonoBehaviour<UIToasts>.instance.AddToasts(
               string.Format ("Unlock!\n{0}", tm.GetMissionTitleText(val)));
 						unlockUpdate = true;
 					}
 				});
 				// Moving to RESULT here triggers the additive Result scene load below.
-				if (unlockUpdate) mm.SetUnlockGroupe (mm.data._UnlockGroupe);
+				if (unlockUpdate) list.ForEach(val => mm.SetUnlockGroupe (val._GroupeID));
 				_currentState = STATE.RESULT;
 			})
 			.AddTo(gameObject);
@@ -239,13 +239,12 @@ public class GameScene : SingletonMonoBehaviour<GameScene>
 
   public void CallThePolice(Transform target){
     if (!isCallPolice ) {
-      // The check runs before the increment, so isCallPolice turns on only once the count is
-      // already above policeLimit; the chaser is still spawned on that call. With a limit of 5,
-      // seven calls spawn police.
-      if (policeCallCnt > policeLimit){
+      // The call is counted first, so isCallPolice turns on at the policeLimit-th call; the chaser
+      // is still spawned on that call. With a limit of 5, five calls spawn police.
+      policeCallCnt++;
+      if (policeCallCnt >= policeLimit){
         isCallPolice = true;
       }
-      policeCallCnt++;
 
       GameObject chaseChara = Instantiate (policePrefab)as GameObject;
       // The chaser is inactive while it is placed, so it becomes active already at the start

@@ -30,11 +30,11 @@ public class LocalizeImg : MonoBehaviour {
   }
 
   /// <summary>
-  /// This ignores debugEN, so with debugEN on it can return the hidden Japanese object.
+  /// Returns the object that Start shows.
   /// </summary>
   public GameObject GetCurrentGameObject()
   {
-    if (Application.systemLanguage == SystemLanguage.Japanese)
+    if (Application.systemLanguage == SystemLanguage.Japanese && !SingletonMonoBehaviour<TextManager>.Instance.debugEN)
       return ja;
     else
       return en;

@@ -45,4 +45,11 @@ public class LowResolutionCamera : MonoBehaviour
         cb.Blit(renderTexture, UnityEngine.Rendering.BuiltinRenderTextureType.CameraTarget);
         cam.AddCommandBuffer(UnityEngine.Rendering.CameraEvent.AfterEverything, cb);
     }
+
+    // The texture and material made in Start go with the camera.
+    void OnDestroy()
+    {
+        Destroy(renderTexture);
+        Destroy(material);
+    }
 }

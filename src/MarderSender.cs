@@ -23,7 +23,9 @@ public class MarderSender : MonoBehaviour
 				Destroy(this);
 			}).AddTo( this.gameObject );
 
+		// The trigger stream belongs to the GameObject, so it is cut off once this is removed.
 		this.OnTriggerEnterAsObservable()
+			.Where( x => this != null )
 			.Subscribe( x => {
 				// A tag listed twice sends the message twice. Receivers are optional.
 				for( int i=0; i<targetTags.Length; i++ )

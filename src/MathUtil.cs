@@ -25,13 +25,12 @@ public class MathUtil {
 
         float percentage;
 
-        // With a negative minValue, value is divided by maxValue alone. Otherwise minValue is
-        // added first: min 0, max 200, value 50 gives 25. With min -224, max 365, value 100 gives
-        // about 27.4.
+        // value's place between minValue and maxValue: min 0, max 200, value 50 gives 25. With
+        // min -224, max 365, value 100 gives about 55.0.
         if (minValue < 0) {
-            percentage = value / maxValue;
+            percentage = (value - minValue) / (maxValue - minValue);
         } else {
-            percentage = (value + minValue) / maxValue;
+            percentage = (value - minValue) / (maxValue - minValue);
         }
 
         return percentage * 100;

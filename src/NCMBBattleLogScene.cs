@@ -296,8 +296,8 @@ public class NCMBBattleLogScene : GameCore {
     /// </summary>
     public void UpdateBattleLogData(BattleLogItem logitem)
     {
-        // The flag is set before converting, so the saved object carries isRead true even if the
-        // save later fails.
+        // The flag is set before converting, so the saved object carries isRead true; a failed save
+        // clears it again so the claim can be retried.
         logitem.logData.isRead = true;
         NCMBObject obj = util.DataToNCMBLogObject(logitem.logData);
 
@@ -332,6 +332,7 @@ public class NCMBBattleLogScene : GameCore {
 
             }, ex =>
             {
+                logitem.logData.isRead = false;
 
             }, () =>
             {

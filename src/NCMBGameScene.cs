@@ -178,6 +178,7 @@ public class NCMBGameScene : MonoBehaviour
     .Subscribe( x => 
     {
     }, ex => {
+      Debug.LogException( ex);
     }, () => {
     }).AddTo( this.gameObject);
 
@@ -187,6 +188,7 @@ public class NCMBGameScene : MonoBehaviour
     .Subscribe( x => 
     {
     }, ex => {
+      Debug.LogException( ex);
     }, () => {
     }).AddTo( this.gameObject);
   }

@@ -125,7 +125,8 @@ public class NCMBScene : GameCore
         //disable control
         GameObject.Find("3rdPersonController").GetComponent<Invector.CharacterController.vThirdPersonController>().enabled = false;
         //武器が選択されている場合は装備
-        SetWeapon( SingletonMonoBehaviour<TSaveDataManager>.Instance.data.weaponID);
+        if( SingletonMonoBehaviour<TSaveDataManager>.Instance.data.weaponID > -1)
+          SetWeapon( SingletonMonoBehaviour<TSaveDataManager>.Instance.data.weaponID);
 
       }).AddTo( this.gameObject);
 

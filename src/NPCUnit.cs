@@ -45,9 +45,10 @@ public class NPCUnit : MonoBehaviour {
   {
     currentLife = lifeMax;
 
-		// Publish and Connect share a single per-frame source among all subscribers.
+		// Publish and Connect share a single per-frame source among all subscribers, until the NPC
+		// is destroyed.
 		var freamObserver = Observable.EveryUpdate().Publish();
-		freamObserver.Connect();
+		freamObserver.Connect().AddTo(gameObject);
 
 		// The IDLE handler is empty, so it currently does nothing each frame.
 		freamObserver

@@ -33,6 +33,9 @@ public class ResultScene : SingletonMonoBehaviour<ResultScene>
     //獲得経験値
     int getExp;
 
+    // The review is asked for at most once per result screen.
+    bool reviewAsked;
+
     void Start()
     {
         nextButton.OnButtonClickObservable
@@ -125,8 +128,8 @@ public class ResultScene : SingletonMonoBehaviour<ResultScene>
         var tweenerScore = DOTween.To(() => scoreTotalLabelValue, x => scoreTotalLabelValue = x, value, tweenTime)
         .OnComplete(() =>
         {
-            // The review check runs after the total finishes counting, so it can run again after
-            // the reward.
+            // The review check runs after the total finishes counting; after the reward it finds
+            // the review already asked for.
             ShowReview();
         });
 
@@ -135,10 +138,11 @@ public class ResultScene : SingletonMonoBehaviour<ResultScene>
 
     void ShowReview()
     {
-        if (CheckReviewState() == false)
+        if (CheckReviewState() == false || reviewAsked)
         {
             return;
         }
+        reviewAsked = true;
         // Opens the review scene only when reviewInterval is a multiple of 5, 15 frames later.
         Observable.Return(0)
            .Where(x => SingletonMonoBehaviour<TSaveDataManager>.instance.data.reviewInterval % 5 == 0)
@@ -184,11 +188,11 @@ public class ResultScene : SingletonMonoBehaviour<ResultScene>
         //動画ボタンを非表示
         movieButton.gameObject.SetActive(false);
 
-        //経験値を追加で受け取り+レベルアップ処理
-        SetExp(getExp * 2);
-
         //累計値だけ再加算
         SaveExp(getExp);
+
+        //経験値を追加で受け取り+レベルアップ処理
+        SetExp(getExp * 2);
 
 
 

@@ -11,10 +11,9 @@ public class SceneLoadManager : SingletonMonoBehaviour<SceneLoadManager> {
 
 	public void LoadScene(){
 
-		// Activation is allowed from the start, so the scene switches as soon as loading ends, and
-		// the 0.9 check may never match.
+		// Held back at 0.9 progress, where the fade-out starts and the scene is switched.
 		AsyncOperation ao = SceneManager.LoadSceneAsync("Loading",LoadSceneMode.Single);
-        ao.allowSceneActivation = true;
+        ao.allowSceneActivation = false;
         this.ObserveEveryValueChanged(x => ao.progress)
             .Where(x => x == 0.9f)
             .Subscribe(x => {

@@ -25,6 +25,7 @@ public class SceneLoadStream {
 		this.ObserveEveryValueChanged(x => targetSceneName)
 			.SelectMany(
 				SceneManager.LoadSceneAsync(targetSceneName,LoadSceneMode.Additive).AsObservable() )
+			.First()
 			.Subscribe(x => {
 				this.subject.OnNext(true);
 			});

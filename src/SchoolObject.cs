@@ -41,7 +41,7 @@ public class SchoolObject : MonoBehaviour
 
 
         // Watches the parent of the item each frame: no parent frees the object, and a parent
-        // under a root tagged "Player" marks it as held.
+        // under a root tagged "Player" marks it as held, any other parent as not held.
         this.ObserveEveryValueChanged(x => item.transform.parent)
             .Subscribe(x =>
             {
@@ -51,8 +51,8 @@ public class SchoolObject : MonoBehaviour
                     hasPlayer = false;
                 }
                 
-                if (x != null && (x.transform.root).tag == "Player"){
-                    hasPlayer = true;
+                if (x != null){
+                    hasPlayer = (x.transform.root).tag == "Player";
                 }
 
                 onParentChangeStream.OnNext(x);

@@ -318,7 +318,7 @@ public class SimpleAI : vCharacter
                         if (td.actionText.Count > 0)
                         {
                             var textList = td.actionText.Where(xx => xx.actionID == aid);
-                            if (textList != null)
+                            if (textList.Any())
                             {
                                 SingletonMonoBehaviour<FukidasiTextManager>.Instance.SetFukidashi(fukidashiTarget, textList.ToArray().Shuffle().First().textID
                                     , SpeechbubbleManager.SpeechbubbleType.NORMAL);
@@ -549,6 +549,9 @@ public class SimpleAI : vCharacter
         // other attack name. Down, dead, zero-health or ragdolled students take no further damage.
         if (currentState == STATE.DOWN || currentState == STATE.DEAD ||  currentHealth <= 0f || ragdolled)
             return;
+
+        // A hit stops any move tween to an action point or target item.
+        transform.DOKill();
 
         if (this.isAction)
         {
@@ -1365,7 +1368,7 @@ public class SimpleAI : vCharacter
         {
             // The item goes back to the stored tmpItem pose and is tagged Weapon again, reversing
             // the NoWeapon tag from PickUpTargetItem.
-            targetPointItem.transform.parent = null;
+            targetPointItem.item.transform.parent = null;
             targetPointItem.item.transform.position = targetPointItem.tmpItem.transform.position;
             targetPointItem.item.transform.eulerAngles = targetPointItem.tmpItem.transform.eulerAngles;
             targetPointItem.item.tag = "Weapon";

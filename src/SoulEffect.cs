@@ -45,12 +45,12 @@ public class SoulEffect : MonoBehaviour {
 		transform.position += transform.TransformDirection (Vector3.forward)* c * speed;
 
 
-		// The delete effect spawns every frame while within distance, but the object is destroyed
-		// only once the tween has ended.
+		// Within distance, the object is destroyed only once the tween has ended, and the delete
+		// effect spawns then, once.
 		if (Vector3.Distance (target.transform.position, transform.position) < distance) {
-			var updateObject = Instantiate (deleteEffect) as GameObject;
-			updateObject.transform.position = transform.position;
 			if (diff > 1) {
+				var updateObject = Instantiate (deleteEffect) as GameObject;
+				updateObject.transform.position = transform.position;
 				Destroy (gameObject);
 			}
 		}

@@ -71,7 +71,7 @@ public class TakeDamageObject : MonoBehaviour
 				col.gameObject.transform.SendMessage("TakeDamage", dmg, SendMessageOptions.DontRequireReceiver);
 			}
 		}catch(System.Exception e){
-
+			Debug.LogException(e);
 		}
 	}
 

@@ -34,6 +34,7 @@ public class TargetArrow : MonoBehaviour
 		// Once the target is parented, the renderer is hidden, and nothing here turns it back on.
 		onUpdate
 			.Where(x => mr.enabled == true)
+			.Where(x => target != null)
 			.Where(x => target.parent!=null)
 			.Subscribe(x=>{
 				mr.enabled=false;

@@ -156,8 +156,7 @@ public class TextManager : SingletonMonoBehaviour<TextManager> {
     }
 
     /// <summary>
-    /// Returns the item's description from the *_info columns. The Chinese variants read the name
-    /// columns _zh_cn and _zh_tw.
+    /// Returns the item's description from the *_info columns.
     /// </summary>
     public string GetItemInfoText(int itemID)
     {
@@ -194,22 +193,22 @@ public class TextManager : SingletonMonoBehaviour<TextManager> {
                     s = t._ru_info;
                     break;
                 case SystemLanguage.Italian:
-                    s = t._en_info;
+                    s = t._it_info;
                     break;
                 case SystemLanguage.French:
                     s = t._fr_info;
                     break;
                 case SystemLanguage.German:
-                    s = t._ru_info;
+                    s = t._de_info;
                     break;
                 case SystemLanguage.Thai:
                     s = t._th_info;
                     break;
                 case SystemLanguage.ChineseSimplified:
-                    s = t._zh_cn;
+                    s = t._zh_cn_info;
                     break;
                 case SystemLanguage.ChineseTraditional:
-                    s = t._zh_tw;
+                    s = t._zh_tw_info;
                     break;
                 default:
                     s = t._en_info;

@@ -74,7 +74,7 @@ public class ThrowItem : MonoBehaviour
 			}
 
 		}catch(System.Exception e){
-
+			Debug.LogException(e);
 		}
 	}
 

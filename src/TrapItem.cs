@@ -116,8 +116,8 @@ public class TrapItem : MonoBehaviour {
 			}
 
 			//エフェクトを実行する
-			if(setting.trapEffect != null) {
-				// This spawns trapEffect a second time for EXPLOAD traps, at its prefab position.
+			// EXPLOAD traps already spawned trapEffect at the trap, as their blast.
+			if(setting.trapEffect != null && setting.traptype != TrapItemSetting.TrapType.EXPLOAD) {
 				Instantiate(setting.trapEffect);
 			}
 			//アニメーションを実行する

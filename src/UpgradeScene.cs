@@ -128,22 +128,17 @@ public class UpgradeScene : GameCore
 			ButtonStateUpdate ();
 		}).AddTo (this.gameObject);
 		
-		// isBuy is computed once in Start and is not updated afterwards when the level changes.
-		var isBuy = pm.IsBuy(pm.GetNextLevelExp(sm.data.level+1));
+		// Each time the button shows, it is checked against the points and level of that moment.
 		this.ObserveEveryValueChanged (x => powerupButton.gameObject.activeSelf)
 		    .Where(x=>x == true)
 				.Subscribe (x => {
-			if(!isBuy)
-			{
-				powerupButton.button.enabled = false;
-				powerupButton.button.state = UIButtonColor.State.Disabled;
-			}
+			ButtonStateUpdate ();
 		}).AddTo (this.gameObject);
 	}
 
 	/// <summary>
 	/// Disables the upgrade button when the next level is too expensive or the level equals
-	/// levelLimit; it never turns it back on.
+	/// levelLimit, and enables it otherwise.
 	/// </summary>
 	public void ButtonStateUpdate ()
 	{
@@ -154,6 +149,11 @@ public class UpgradeScene : GameCore
 		{
 			powerupButton.button.enabled = false;
 			powerupButton.button.state = UIButtonColor.State.Disabled;
+		}
+		else
+		{
+			powerupButton.button.enabled = true;
+			powerupButton.button.state = UIButtonColor.State.Normal;
 		}
 	}
 

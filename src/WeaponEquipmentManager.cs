@@ -41,7 +41,7 @@ public class WeaponEquipmentManager : MonoBehaviour {
                     // fails and the scene unloads.
                     SingletonMonoBehaviour<TSaveDataManager>.Instance.data.weaponID = xx._itemID;
                     WeaponEquipment(xx._itemID);
-                    SingletonMonoBehaviour<TSaveDataManager>.Instance.data.lastSelectWeaponPosition = xx._itemID; 
+                    SingletonMonoBehaviour<TSaveDataManager>.Instance.data.lastSelectWeaponPosition = l.IndexOf(x); 
                     SingletonMonoBehaviour<TSaveDataManager>.Instance.Save();
                 }
             ).AddTo(gameObject);

@@ -118,14 +118,15 @@ public class WeaponMoveItem : MonoBehaviour {
 		//移動先が取得できない場合移動をやり直す
 		this.UpdateAsObservable ()
 			.Where (x => currentState == STATE.MOVE)
-			.Where (x => agent.hasPath == false)
+			.Where (x => agent.hasPath == false && !agent.pathPending)
 			.Subscribe (x => {
 			UpdateGoal ();
 		}).AddTo (this.gameObject);
 
-		// Only the speed change is undone on destroy; the stop distance stays changed.
+		// The speed and stop distance changes are undone on destroy.
 		this.OnDestroyAsObservable().Subscribe(x => {
 			if(vcspd != null && useExtraMoveSpeed) vcspd.ResetSpeed();
+			if(vcspd != null && useStopMoveDistance) vcspd.ResetStopMoveDistance();
 		}).AddTo(this.gameObject);
 
 		// anim is assigned after the subscriptions above, which check it when a root change
@@ -146,8 +147,9 @@ public class WeaponMoveItem : MonoBehaviour {
 		goalPostion = GetMovePoint ();
 		agent.Resume();
 		hasGetGoalPostion = agent.SetDestination (goalPostion);
-		// Without a path, hasGoal stays true so the retry handlers in Update pick a new point.
-		if (!agent.hasPath) {
+		// Without a path (and none being computed), hasGoal stays true so the retry handlers in
+		// Update pick a new point.
+		if (!agent.hasPath && !agent.pathPending) {
 			hasGoal = true;
 			hasGetGoalPostion = false;
 			currentState = STATE.MOVE;

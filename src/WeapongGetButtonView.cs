@@ -16,12 +16,6 @@ public class WeapongGetButtonView : MonoBehaviour {
 
   //----- method -----
 
-  void Awake () {
-		// The button starts hidden and only appears after the text has stayed enabled for five
-		// frames.
-		this.gameObject.SetActive(false);
-	}
-
 	void Start () {
 		this.ObserveEveryValueChanged(x => targetText.enabled)
 			.ThrottleFrame(5)
@@ -37,5 +31,8 @@ public class WeapongGetButtonView : MonoBehaviour {
 				}
 			})
 			.AddTo(gameObject);
+		// The button starts hidden and only appears after the text has stayed enabled for five
+		// frames. It is hidden here, once the watch runs, since a hidden object never starts.
+		this.gameObject.SetActive(false);
 	}
 }

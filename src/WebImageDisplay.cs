@@ -22,9 +22,9 @@ public class WebImageDisplay : MonoBehaviour {
     public void Load() {
         Debug.Log("[LOAD URL]:" + imageUrl);
         //ローカルから読み込むためにfile://を付ける
-        imageUrl = "file://" + imageUrl;
+        var url = "file://" + imageUrl;
 
-        StartCoroutine(LoadImage(imageUrl));//設定したURLからしゅとくする
+        StartCoroutine(LoadImage(url));//設定したURLからしゅとくする
     }
 
     public IEnumerator LoadImage(string imageUrl) {
@@ -58,5 +58,6 @@ public class WebImageDisplay : MonoBehaviour {
                 complete(this);
             }
         }
+        loader.Dispose();
     }
 }

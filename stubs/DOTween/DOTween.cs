@@ -95,6 +95,8 @@ namespace DG.Tweening
 
 	public static class ShortcutExtensions
 	{
+		public static int DOKill(this Component target) { return DOTweenRunner.Kill(target); }
+
 		public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
 		{
 			Vector3 from = Vector3.zero, to = Vector3.zero;
@@ -147,6 +149,13 @@ namespace DG.Tweening
 				instance = go.AddComponent<DOTweenRunner>();
 			}
 			instance.tweens.Add(t);
+		}
+
+		internal static int Kill(UnityEngine.Object target)
+		{
+			int n = 0;
+			if (instance != null) foreach (Tween t in instance.tweens) if (t.target == target && !t.killed) { t.Kill(); n++; }
+			return n;
 		}
 
 		void Update()

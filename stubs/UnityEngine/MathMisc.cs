@@ -13,6 +13,7 @@ namespace UnityEngine
 		public const float Rad2Deg = 180f / PI;
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Floor(float f) { return (float)Math.Floor(f); }
+		public static int RoundToInt(float f) { return (int)Math.Round(f); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public class WWW : CustomYieldInstruction
+	public class WWW : CustomYieldInstruction, IDisposable
 	{
 		readonly int frame = Time.frameCount;
 		readonly byte[] data;
@@ -21,6 +21,7 @@ namespace UnityEngine
 		public bool isDone { get { return Time.frameCount > frame; } }
 		public override bool keepWaiting { get { return !isDone; } }
 		public string error { get { return isDone ? err : null; } }
+		public void Dispose() { }
 		public Texture2D texture { get { Texture2D t = new Texture2D(2, 2); t.LoadImage(isDone && data != null ? data : new byte[0]); return t; } }
 	}
 }

@@ -27,7 +27,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Movement
 
             waypointReachedTime = -1;
 
-            SetDestination(wayPoint.Value.transform.position);
+            if (wayPoint.Value != null) SetDestination(wayPoint.Value.transform.position);
         }
 
         public override TaskStatus OnUpdate()
