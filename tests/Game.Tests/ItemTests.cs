@@ -20,6 +20,8 @@ namespace Game.Tests
             player.transform.position = new Vector3(35.5f, 0, 0);
             Run("wait 0.2");
             Assert.Equal("Baseball Bat", Host.Program.FindActive("EquipText").GetComponent<UILabel>().text);
+            Run("wait 0.1");
+            Assert.NotNull(Host.Program.FindActive("WeaponGetButton"));
             Run("press EquipRight", "axis Horizontal 1", "wait 0.5", "axis Horizontal 0", "press Attack");
             Assert.Equal("BaseballBat", player.meleeManager.currentCollectableRA.name);
             Assert.Equal(85f, Health("Target1"));

@@ -60,7 +60,9 @@ namespace Game.Tests
             Assert.NotNull(Object.FindObjectOfType<SoulEffect>());
             Assert.Equal(1, TSaveDataManager.Instance.data.totalKill);
             Assert.Equal("Find the Gym 1/1", ObjectManager.Instance.player.hud.currentText);
-            Run("wait 3");
+            int souls = Object.FindObjectsOfType<SoulEffect>().Length, hits = 0; // each soul's delete effect comes once, when it ends
+            for (int i = 0; i < 90; i++) { Run("wait 0.034"); hits = System.Math.Max(hits, Object.FindObjectsOfType<Transform>().Count(t => t.name == "SoulHit(Clone)")); }
+            Assert.InRange(hits, 1, souls);
             Assert.True(b == null);
             var body = GameObject.Find(name);
             Assert.Null(body.GetComponent<Invector.vCharacter>());

@@ -47,6 +47,13 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WithNoWeaponChosenTheFormStillOpens()
+        {
+            Open(new SaveData { weaponID = -1 });
+            Assert.NotNull(Host.Program.FindActive("NameInput"));
+        }
+
+        [Fact]
         public void ARecordMissingFromTheStoreShowsTheFailedModal()
         {
             Open(new SaveData { name = "Alice", message = "Hi", schoolName = "Sakura", ncmbID = "gone" });

@@ -33,6 +33,9 @@ namespace Game.Tests
             Assert.Same(player.transform, animal.transform.parent);
             Assert.Equal(1, anim.GetInteger("speed"));
             Assert.True(animal.transform.position.z > 9);
+            Run("axis Horizontal 1", "wait 0.1");
+            Assert.Equal(1, anim.GetInteger("speed")); // a diagonal push is full speed too
+            Run("axis Horizontal 0");
             Run("axis Vertical 0", "wait 0.1");
             Assert.Equal(0, anim.GetInteger("speed"));
             Run("press EquipRight", "wait 0.1");

@@ -47,6 +47,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AFinishedVideoDoublesTheExp()
+        {
+            Advertisement.TestReady = true;
+            Advertisement.TestResult = ShowResult.Finished;
+            try
+            {
+                Clear(9);
+                Run("tap MovieButtonEn", "wait 1.5");
+            }
+            finally { Advertisement.TestReady = false; Advertisement.TestResult = null; }
+            Assert.Equal("200", Text("ScoreTotalLabel"));
+            Assert.Contains("\"totalExp\":250", File.ReadAllText(Path.Combine(dataDir, "savedata.json")));
+        }
+
+        [Fact]
         public void NoReviewBeforeStageTen()
         {
             Clear(9);

@@ -140,6 +140,16 @@ namespace Game.Tests
         }
     }
 
+    public class MathRulesTests
+    {
+        [Fact]
+        public void APercentageIsTheValuesPlaceInTheRange()
+        {
+            var mu = new MathUtil { minValue = 10, maxValue = 110 };
+            Assert.Equal((0f, 50f), (mu.GetPercentage(10), mu.GetPercentage(60)));
+        }
+    }
+
     public class NCMBRulesTests : ManagersRun
     {
         [Fact]

@@ -43,6 +43,9 @@ namespace Game.Tests
             Assert.DoesNotContain(log, l => l.StartsWith("[error]"));
             var data = TSaveDataManager.Instance.data;
             Assert.Equal(new[] { 1, 1, 0 }, new[] { data.level, data.lifeLv, data.totalExp });
+            data.totalExp = 1000; // points come in on the menu (a battle log reward), and the button serves again
+            Run("tap UpgradeBackButton", "wait 1", "tap UpgradeButton", "wait 0.5", "tap LifeButton", "tap PowerUpButton");
+            Assert.Equal(2, TSaveDataManager.Instance.data.lifeLv);
             Engine.Reset();
             Save(new SaveData { level = 499, tutorialID = 1, totalExp = 999999999 });
             Start();
