@@ -17,8 +17,7 @@ public class AIDistanceWeaponChanger : MonoBehaviour {
 		this.ObserveEveryValueChanged (x => ai.TargetDistance) //実行中のAIとプレイヤーの距離を監視する
 		.Where (x => ai.currentHealth > 0) //生存しているか？
 		.Where (x => {
-			bool f = true;
-			return ai.CheckTarget () == f;
+			return ai.CheckTarget () == true;
 		}) //プレイヤーを攻撃目標にしているか？
 		.Subscribe (x => {
 			ChangeAtk (x);

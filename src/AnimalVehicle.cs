@@ -31,8 +31,7 @@ public class AnimalVehicle : MonoBehaviour {
 		stream.Connect ();
 		//プレイヤー操作監視
 		stream.Where (x => {
-			bool f = true;
-			return isRide == f;
+			return isRide == true;
 		})
 		.Select (x => {
 			//ターゲットが取れませんので自前操作処理を使います

@@ -26,8 +26,7 @@ public class AutoNokkete : MonoBehaviour {
 		this.OnTriggerEnterAsObservable ()
 			//プレイヤーが武器を持っていないと上手く行かない
 			.Where(x => {
-				bool f = true;
-				return (vcm.isEquipped == f);
+				return (vcm.isEquipped == true);
 			})
 			//リストに作れる子オブジェクトの最大数を超えないために作った
 			//安全性を考えるなら配列の方が良かったのだが（（
