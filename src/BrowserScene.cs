@@ -66,7 +66,7 @@ public class BrowserScene : GameCore
         items.Clear();
 
         im.GetShopItems().ForEach(row => {
-            var obj = Instantiate(itemPrefab) as GameObject;
+            var obj = Instantiate(itemPrefab);
             var item = obj.GetComponent<BrowserItem>();
             item.data = row;
             item.scene = this;

@@ -98,12 +98,12 @@ public class CreateEnemy : MonoBehaviour {
 
     public void CreateUnit()
     {
-        this.tmpUnit = GameObject.Instantiate(enemy, initPostion.position, initPostion.rotation) as GameObject;
+        this.tmpUnit = GameObject.Instantiate(enemy, initPostion.position, initPostion.rotation);
         this.vm = tmpUnit.GetComponentInChildren<vMeleeManager>();
         this.ai = tmpUnit.GetComponentInChildren<v_AIController>();
         ai.isInvader = true;
 
-        GameObject effect = GameObject.Instantiate(showEffect, initPostion.position, initPostion.rotation) as GameObject;
+        GameObject effect = GameObject.Instantiate(showEffect, initPostion.position, initPostion.rotation);
 
     }
 

@@ -38,7 +38,7 @@ public class CreateNPC : SingletonMonoBehaviour<CreateNPC>
 				// Prefabs are cycled in order: with 3 prefabs, NPC 4 uses index 1.
 				int index = i % npcObjects.Length;
 				Debug.Log(index);
-				var obj = Instantiate(npcObjects[index] , startPostionList.RandomAt().position, Quaternion.identity) as GameObject;
+				var obj = Instantiate(npcObjects[index] , startPostionList.RandomAt().position, Quaternion.identity);
 				obj.name = string.Format("NPC_{0}", i);
 				if(cgs != null){
 					cgs.targets.Add(obj.transform);
@@ -67,7 +67,7 @@ public class CreateNPC : SingletonMonoBehaviour<CreateNPC>
 		{
 			int index = (int)x % npcObjects.Length;
 			Debug.Log(index);
-			var obj = Instantiate(npcObjects[index] , startPostionList.RandomAt().position, Quaternion.identity) as GameObject;
+			var obj = Instantiate(npcObjects[index] , startPostionList.RandomAt().position, Quaternion.identity);
 			obj.name = string.Format("NPC_{0}", x);
 			if(cgs != null){
 				cgs.targets.Add(obj.transform);
@@ -97,7 +97,7 @@ public class CreateNPC : SingletonMonoBehaviour<CreateNPC>
 			for(int i = 0; i < createTeacherValue;i++){
 				int index = i % npcTeacher.Length;
 				Debug.Log(index);
-				var obj = Instantiate(npcTeacher[index] , startPostionList.RandomAt().position, Quaternion.identity) as GameObject;
+				var obj = Instantiate(npcTeacher[index] , startPostionList.RandomAt().position, Quaternion.identity);
 				obj.name = string.Format("TEACHER_{0}", i);
 				if(cgs != null){
 					cgs.targets.Add(obj.transform);
@@ -130,7 +130,7 @@ public class CreateNPC : SingletonMonoBehaviour<CreateNPC>
 		{
 			int index = (int)x % npcTeacher.Length;
 			Debug.Log(index);
-			var obj = Instantiate(npcTeacher[index] , startPostionList.RandomAt().position, Quaternion.identity) as GameObject;
+			var obj = Instantiate(npcTeacher[index] , startPostionList.RandomAt().position, Quaternion.identity);
 			obj.name = string.Format("TEACHER_{0}", x);
 			if(cgs != null){
 				cgs.targets.Add(obj.transform);
