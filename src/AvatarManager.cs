@@ -159,9 +159,9 @@ public class AvatarManager : SingletonMonoBehaviour<AvatarManager>
             {
                 if (!isLoad)
                 {
-                    GameObject obj = Instantiate(avatarEffect);
-                    obj.transform.localPosition = avatarTransform.localPosition;
-                    obj.name = "AvaterEffect";
+                    GameObject effect = Instantiate(avatarEffect);
+                    effect.transform.localPosition = avatarTransform.localPosition;
+                    effect.name = "AvaterEffect";
                 }
                 
             }

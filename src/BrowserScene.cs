@@ -66,11 +66,11 @@ public class BrowserScene : GameCore
         items.Clear();
 
         im.GetShopItems().ForEach(row => {
-            var obj = Instantiate(itemPrefab);
-            var item = obj.GetComponent<BrowserItem>();
+            var itemObject = Instantiate(itemPrefab);
+            var item = itemObject.GetComponent<BrowserItem>();
             item.data = row;
             item.scene = this;
-            grid.AddChild(obj.transform);
+            grid.AddChild(itemObject.transform);
             item.info2.text = SingletonMonoBehaviour<TextManager>.Instance.GetDeliverTimeText(row._deliveryTime);
             SetButtonText(item);
             items.Add(item);

@@ -38,16 +38,16 @@ public class CreateNPC : SingletonMonoBehaviour<CreateNPC>
 				// Prefabs are cycled in order: with 3 prefabs, NPC 4 uses index 1.
 				int index = i % npcObjects.Length;
 				Debug.Log(index);
-				var obj = Instantiate(npcObjects[index] , startPostionList.RandomAt().position, Quaternion.identity);
-				obj.name = string.Format("NPC_{0}", i);
+				var npc = Instantiate(npcObjects[index] , startPostionList.RandomAt().position, Quaternion.identity);
+				npc.name = string.Format("NPC_{0}", i);
 				if(cgs != null){
-					cgs.targets.Add(obj.transform);
+					cgs.targets.Add(npc.transform);
 				}
 				// AIs are only registered when a schedule manager exists; without one the NPCs
 				// still spawn and are culled.
 				if (SingletonMonoBehaviour<SchoolScheduleManager>.instance != null)
 				{
-					SimpleAI ai = obj.GetComponent<SimpleAI>();
+					SimpleAI ai = npc.GetComponent<SimpleAI>();
 
 					if (ai != null)
 					{
@@ -67,14 +67,14 @@ public class CreateNPC : SingletonMonoBehaviour<CreateNPC>
 		{
 			int index = (int)x % npcObjects.Length;
 			Debug.Log(index);
-			var obj = Instantiate(npcObjects[index] , startPostionList.RandomAt().position, Quaternion.identity);
-			obj.name = string.Format("NPC_{0}", x);
+			var npc = Instantiate(npcObjects[index] , startPostionList.RandomAt().position, Quaternion.identity);
+			npc.name = string.Format("NPC_{0}", x);
 			if(cgs != null){
-				cgs.targets.Add(obj.transform);
+				cgs.targets.Add(npc.transform);
 			}
 			if (SingletonMonoBehaviour<SchoolScheduleManager>.instance != null)
 			{
-				SimpleAI ai = obj.GetComponent<SimpleAI>();
+				SimpleAI ai = npc.GetComponent<SimpleAI>();
 
 				if (ai != null)
 				{
@@ -97,14 +97,14 @@ public class CreateNPC : SingletonMonoBehaviour<CreateNPC>
 			for(int i = 0; i < createTeacherValue;i++){
 				int index = i % npcTeacher.Length;
 				Debug.Log(index);
-				var obj = Instantiate(npcTeacher[index] , startPostionList.RandomAt().position, Quaternion.identity);
-				obj.name = string.Format("TEACHER_{0}", i);
+				var npc = Instantiate(npcTeacher[index] , startPostionList.RandomAt().position, Quaternion.identity);
+				npc.name = string.Format("TEACHER_{0}", i);
 				if(cgs != null){
-					cgs.targets.Add(obj.transform);
+					cgs.targets.Add(npc.transform);
 				}
 				if (SingletonMonoBehaviour<SchoolScheduleManager>.instance != null)
 				{
-					SimpleAI ai = obj.GetComponent<SimpleAI>();
+					SimpleAI ai = npc.GetComponent<SimpleAI>();
 
 					if (ai != null)
 					{
@@ -130,14 +130,14 @@ public class CreateNPC : SingletonMonoBehaviour<CreateNPC>
 		{
 			int index = (int)x % npcTeacher.Length;
 			Debug.Log(index);
-			var obj = Instantiate(npcTeacher[index] , startPostionList.RandomAt().position, Quaternion.identity);
-			obj.name = string.Format("TEACHER_{0}", x);
+			var npc = Instantiate(npcTeacher[index] , startPostionList.RandomAt().position, Quaternion.identity);
+			npc.name = string.Format("TEACHER_{0}", x);
 			if(cgs != null){
-				cgs.targets.Add(obj.transform);
+				cgs.targets.Add(npc.transform);
 			}
 			if (SingletonMonoBehaviour<SchoolScheduleManager>.instance != null)
 			{
-				SimpleAI ai = obj.GetComponent<SimpleAI>();
+				SimpleAI ai = npc.GetComponent<SimpleAI>();
 
 				if (ai != null)
 				{

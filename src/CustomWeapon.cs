@@ -24,14 +24,14 @@ public class CustomWeapon :  MonoBehaviour
 		int baseLayer = anim.GetLayerIndex("Base Layer");
 		var baseLayerInfo = anim.GetCurrentAnimatorStateInfo(baseLayer);
 
-		var connectable_single_party = this.UpdateAsObservable().Publish();
-		connectable_single_party.Connect();
-		connectable_single_party
+		var updateStream = this.UpdateAsObservable().Publish();
+		updateStream.Connect();
+		updateStream
 			.Subscribe(x =>
 					{
 						baseLayerInfo = anim.GetCurrentAnimatorStateInfo(baseLayer);
-						bool flag = baseLayerInfo.IsName ("attack");
-						if (flag)
+						bool isAttackState = baseLayerInfo.IsName ("attack");
+						if (isAttackState)
 						{
 							// inAttack is set only once the attack state has begun to play, past
 							// 1% of its length.
