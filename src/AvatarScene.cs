@@ -86,7 +86,7 @@ public class AvatarScene : GameCore
 
     // Category buttons with no enabled rows in AccessoriesList are collected first and destroyed
     // after the loop, so the child indices stay valid while iterating.
-    List<GameObject> indexList = new List<GameObject>();
+    List<GameObject> emptyCategoryButtons = new List<GameObject>();
     for (int i = 0; i < buttonGrid.transform.childCount; i++) {
       Transform t = buttonGrid.transform.GetChild(i);
       AvatarSelectButton asb = buttonGrid.transform.GetChild(i).GetComponent<AvatarSelectButton>();
@@ -96,13 +96,13 @@ public class AvatarScene : GameCore
       );
      
       if (list.Count == 0) {
-        indexList.Add(t.gameObject);
+        emptyCategoryButtons.Add(t.gameObject);
 
       }
     }
 
-    for (int i = 0; i < indexList.Count; i++) {
-       GameObject.Destroy(indexList[i]);
+    for (int i = 0; i < emptyCategoryButtons.Count; i++) {
+       GameObject.Destroy(emptyCategoryButtons[i]);
     }
 
     // Waits until the save data manager exists, then loads the player scene additively once; Init

@@ -42,14 +42,14 @@ public class CullingGroupSettingNPC : CullingGroupSetting
       // The target is re-enabled first, even if the NPC is hidden just after.
       targets[ev.index].gameObject.SetActive(true);
 
-      bool values = ev.isVisible;
+      bool shouldShow = ev.isVisible;
 
       if (ev.isVisible && ev.currentDistance > distance) {
-        values = false;
+        shouldShow = false;
       }
 
 
-      if (values == true) {
+      if (shouldShow == true) {
         NPCShow(ev.index);
       }
       else {

@@ -41,14 +41,14 @@ public class CullingGroupSettingv_AI : CullingGroupSetting
     if (targets[ev.index] != null) {
       targets[ev.index].gameObject.SetActive(true);
 
-      bool values = ev.isVisible;
+      bool shouldShow = ev.isVisible;
 
       // Like the NPC version, visible targets beyond distance are hidden.
       if (ev.isVisible && ev.currentDistance > distance) {
-        values = false;
+        shouldShow = false;
       }
 
-      if (values == true) {
+      if (shouldShow == true) {
         NPCShow(ev.index);
       }
       else {
