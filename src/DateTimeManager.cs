@@ -123,32 +123,32 @@ public class DateTimeManager : SingletonMonoBehaviour<DateTimeManager> {
 
         // All seven DayOfWeek values are covered, so name is never empty. afterPrefix follows the
         // weekday, e.g. "月" + "曜日" gives "月曜日".
-        switch ((int)d.DayOfWeek) {
-            case 0:
+        switch (d.DayOfWeek) {
+            case DayOfWeek.Sunday:
                 name = "日";
                 break;
 
-            case 1:
+            case DayOfWeek.Monday:
                 name = "月";
                 break;
 
-            case 2:
+            case DayOfWeek.Tuesday:
                 name = "火";
                 break;
 
-            case 3:
+            case DayOfWeek.Wednesday:
                 name = "水";
                 break;
 
-            case 4:
+            case DayOfWeek.Thursday:
                 name = "木";
                 break;
 
-            case 5:
+            case DayOfWeek.Friday:
                 name = "金";
                 break;
 
-            case 6:
+            case DayOfWeek.Saturday:
                 name = "土";
                 break;
         }
