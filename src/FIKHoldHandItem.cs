@@ -45,12 +45,12 @@ public class FIKHoldHandItem : MonoBehaviour
 	void Awake () {
 		// The parent-change stream is shared so both subscriptions below see the same parent
 		// values.
-		var connectable_single_party = ObserveExtensions.ObserveEveryValueChanged(this, (FIKHoldHandItem x) => {return base.transform.parent;}).Publish();
-		connectable_single_party.Connect();
+		var parentChange = ObserveExtensions.ObserveEveryValueChanged(this, (FIKHoldHandItem x) => {return base.transform.parent;}).Publish();
+		parentChange.Connect();
 
 		// Once dropped with no parent, setPostion is turned back on so the next pickup applies IK
 		// again.
-		connectable_single_party
+		parentChange
 			.Where(x => setPostion == false)
 				.Where(x => x == null)
 				.Subscribe(x =>
@@ -59,7 +59,7 @@ public class FIKHoldHandItem : MonoBehaviour
 						}).AddTo(this.gameObject);
 
 		// Runs on each parent change, including on the first frame, while setPostion is true.
-		connectable_single_party
+		parentChange
 			.Where(x => setPostion == (true))
 				.Subscribe(x => {
 					SetIK();

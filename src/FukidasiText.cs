@@ -75,10 +75,10 @@ public class FukidasiText : MonoBehaviour
         // had.
         fukidashi.transform.position = new Vector3(fukidashi.transform.position.x, fukidashi.transform.position.y, 0);
 
-        Vector3 aa = fukidashi.transform.localPosition;
+        Vector3 localPos = fukidashi.transform.localPosition;
         // Caps the local height at 200 so the bubble stays low enough to be seen when the target
         // sits near the top of the screen.
-        if (aa.y > 200)
+        if (localPos.y > 200)
         {
             fukidashi.transform.localPosition = new Vector3(fukidashi.transform.localPosition.x, 200, fukidashi.transform.localPosition.z);
         }

@@ -55,12 +55,12 @@ public class HagManager : MonoBehaviour
         // When the object has a character parent, the body becomes draggable once that character's
         // health first drops to zero. With no character parent it becomes draggable at once, and
         // root must already be assigned.
-        var header = this.gameObject.GetComponentInParent<vCharacter>();
-        if (header)
+        var character = this.gameObject.GetComponentInParent<vCharacter>();
+        if (character)
         {
-            root = header.gameObject;
+            root = character.gameObject;
 
-            this.ObserveEveryValueChanged(x => header.currentHealth)
+            this.ObserveEveryValueChanged(x => character.currentHealth)
                 .Where(x => x <= 0)
                 .First()
                 .Subscribe(x =>

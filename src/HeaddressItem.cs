@@ -44,18 +44,18 @@ public class HeaddressItem : MonoBehaviour {
         if (vmm == null)
         { return; }
         Debug.Log("headRess2");
-        bool target = false;
+        bool isTarget = false;
         // The target's tag must also be in the wielder's current damage tags.
         for (int i = 0; i < vmm.hitProperties.hitDamageTags.Count; i++)
         {
             if (vmm.hitProperties.hitDamageTags[i] == col.gameObject.tag)
             {
-                target = true;
+                isTarget = true;
                 break;
             }
         }
         Debug.Log("headRess3");
-        if (target && weaponData)
+        if (isTarget && weaponData)
         {
             //取得したオブジェクトの現在のアニメーションを取得する
             Animator anim = col.gameObject.GetComponentInChildren<Animator>();
@@ -81,8 +81,8 @@ public class HeaddressItem : MonoBehaviour {
                 // The local pose is applied one frame later, after the drop and reparent have
                 // settled, using the head's HeaddressTransform offset if there is one and zero
                 // otherwise.
-                var disposable = Observable.First<long>(Observable.TimerFrame(1));
-                disposable.Subscribe(_ =>
+                var nextFrame = Observable.First<long>(Observable.TimerFrame(1));
+                nextFrame.Subscribe(_ =>
                 {
                     var settingPos = anim.GetBoneTransform(HumanBodyBones.Head).GetComponent<HeaddressTransform>();
                     if (settingPos == null)

@@ -106,9 +106,9 @@ public class ItemShopScene : GameCore
 	/// </summary>
 	public  Transform CreateButton(  SkilListRow x )	{
 
-		var prefab  = GameObject.Instantiate (skilButtonPrefab) as GameObject;
+		var button  = GameObject.Instantiate (skilButtonPrefab) as GameObject;
 
-		var iv= prefab.GetComponent<ItemView> ();
+		var iv= button.GetComponent<ItemView> ();
 		iv.clickActionName = x._anim_name;
 		iv.titleLabel.text = SingletonMonoBehaviour<TextManager>.Instance.GetSkilTitleText (x);
 		iv.priceLabel.text = SingletonMonoBehaviour<TextManager>.Instance.GetPriceText (x);
@@ -118,7 +118,7 @@ public class ItemShopScene : GameCore
 		iv.shop = this;
 		iv.data = x;
 
-		return prefab.transform;
+		return button.transform;
 
 	}
 

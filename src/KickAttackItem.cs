@@ -79,8 +79,8 @@ public class KickAttackItem : MonoBehaviour
 					Exploder.ExploderObject effect = this.gameObject.GetComponent<Exploder.ExploderObject>();
 					if ( effect != null )
 					{
-						ExploadItem je = this.gameObject.AddComponent<ExploadItem>();
-						je.Expload();
+						ExploadItem exploadItem = this.gameObject.AddComponent<ExploadItem>();
+						exploadItem.Expload();
 					}
 
 				}).AddTo(this.gameObject);

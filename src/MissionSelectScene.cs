@@ -34,21 +34,21 @@ public class MissionSelectScene : GameCore
 			// table order.
 			missionData.Rows.FindAll (x => x._MissionID <= missionLockID).ForEach (x => {
 				if (MissionManager.Instance.IsUnLock (x)) {
-					var obj = GameObject.Instantiate (missionView) as GameObject;
-					obj.GetComponent<MissionUIView> ().data = x;
-					obj.GetComponent<MissionUIView>().missionStartSoundName = missionStartSoundName;
+					var item = GameObject.Instantiate (missionView) as GameObject;
+					item.GetComponent<MissionUIView> ().data = x;
+					item.GetComponent<MissionUIView>().missionStartSoundName = missionStartSoundName;
 					if (MissionManager.Instance.IsStageClear (x._MissionID)) {
-						obj.GetComponent<MissionUIView> ().clearIcon.enabled = true;
+						item.GetComponent<MissionUIView> ().clearIcon.enabled = true;
 					} else if (lastCreateItem == null) {
-						lastCreateItem = obj.transform;
+						lastCreateItem = item.transform;
 					} 
 					// If every listed mission is cleared, the item for missionLockID is centred
 					// instead; when that row is locked or absent, nothing is centred.
 					if(x._MissionID == missionLockID && lastCreateItem == null)
 					{
-						lastCreateItem = obj.transform;
+						lastCreateItem = item.transform;
 					}
-					grid.AddChild(obj.transform);
+					grid.AddChild(item.transform);
 				}
 			});
 			// The free-play entry is always added after the missions, so it sits last in the grid.
@@ -77,7 +77,7 @@ public class MissionSelectScene : GameCore
     /// </summary>
     public void CreateFreeMission() 
     {
-       var obj = GameObject.Instantiate (missionView) as GameObject;
+       var item = GameObject.Instantiate (missionView) as GameObject;
 
        // The ID fields use 99999 so this row stays apart from table missions; localized titles and
        // descriptions are given in full.
@@ -97,9 +97,9 @@ public class MissionSelectScene : GameCore
                                          "ไม่มีวัตถุประสงค์คือให้ของฟรีเพื่อสนุกกับมหาวิทยาลัยชีวิต",
                                          "没有什么目的，让我们自由地享受校园生活",
                                          "沒有什麼目的，讓我們自由地享受校園生活","1","free","e1","6",string.Empty);
-       obj.GetComponent<MissionUIView> ().data = row;
-       obj.GetComponent<MissionUIView>().missionStartSoundName = missionStartSoundName;
-       grid.AddChild(obj.transform);
+       item.GetComponent<MissionUIView> ().data = row;
+       item.GetComponent<MissionUIView>().missionStartSoundName = missionStartSoundName;
+       grid.AddChild(item.transform);
 
     }
 

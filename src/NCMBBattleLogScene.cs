@@ -179,8 +179,8 @@ public class NCMBBattleLogScene : GameCore {
 
             for (int i = 0; i < data.Count; i++)
             {
-                GameObject obj = GameObject.Instantiate(labelPrefab);
-                BattleLogItem item = obj.GetComponentInChildren<BattleLogItem>();
+                GameObject rowObject = GameObject.Instantiate(labelPrefab);
+                BattleLogItem item = rowObject.GetComponentInChildren<BattleLogItem>();
                 item.logScene = this;
 
                 NCMBBattleLogData log = util.NCMBLogObjectToData(data[i]);
@@ -209,7 +209,7 @@ public class NCMBBattleLogScene : GameCore {
                     item.bg.color = oddRowColor;
                 }
 
-                grid.AddChild(obj.transform);
+                grid.AddChild(rowObject.transform);
 
 
                 //最後の情報を保存
