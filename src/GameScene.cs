@@ -246,7 +246,7 @@ public class GameScene : SingletonMonoBehaviour<GameScene>
         isCallPolice = true;
       }
 
-      GameObject chaseChara = Instantiate (policePrefab)as GameObject;
+      GameObject chaseChara = Instantiate (policePrefab);
       // The chaser is inactive while it is placed, so it becomes active already at the start
       // point.
       chaseChara.SetActive (false);

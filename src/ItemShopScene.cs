@@ -106,7 +106,7 @@ public class ItemShopScene : GameCore
 	/// </summary>
 	public  Transform CreateButton(  SkilListRow x )	{
 
-		var button  = GameObject.Instantiate (skilButtonPrefab) as GameObject;
+		var button  = GameObject.Instantiate (skilButtonPrefab);
 
 		var iv= button.GetComponent<ItemView> ();
 		iv.clickActionName = x._anim_name;

@@ -40,7 +40,7 @@ public class LowResolutionCamera : MonoBehaviour
 
         // Only the layers in cullingMaskLlayer are drawn by the child camera, beneath the blitted
         // image.
-        cam.cullingMask = (int) cullingMaskLlayer;
+        cam.cullingMask = cullingMaskLlayer;
         UnityEngine.Rendering.CommandBuffer cb = new UnityEngine.Rendering.CommandBuffer();
         cb.Blit(renderTexture, UnityEngine.Rendering.BuiltinRenderTextureType.CameraTarget);
         cam.AddCommandBuffer(UnityEngine.Rendering.CameraEvent.AfterEverything, cb);

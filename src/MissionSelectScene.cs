@@ -34,7 +34,7 @@ public class MissionSelectScene : GameCore
 			// table order.
 			missionData.Rows.FindAll (x => x._MissionID <= missionLockID).ForEach (x => {
 				if (MissionManager.Instance.IsUnLock (x)) {
-					var item = GameObject.Instantiate (missionView) as GameObject;
+					var item = GameObject.Instantiate (missionView);
 					item.GetComponent<MissionUIView> ().data = x;
 					item.GetComponent<MissionUIView>().missionStartSoundName = missionStartSoundName;
 					if (MissionManager.Instance.IsStageClear (x._MissionID)) {
@@ -77,7 +77,7 @@ public class MissionSelectScene : GameCore
     /// </summary>
     public void CreateFreeMission() 
     {
-       var item = GameObject.Instantiate (missionView) as GameObject;
+       var item = GameObject.Instantiate (missionView);
 
        // The ID fields use 99999 so this row stays apart from table missions; localized titles and
        // descriptions are given in full.

@@ -19,8 +19,7 @@ public class BattleLogItem : MonoBehaviour {
         button.OnButtonClickObservable.Where(x=> logData != null && logData.id.Length > 0)
             .Where(x=>
             {
-                bool vaule = true;
-                return !logData.isRead && logData.isWin == vaule;
+                return !logData.isRead && logData.isWin == true;
             }).Where(x => x.state == NguiButtonRx.ButtonState.Click)
             .Subscribe(x=>
         {

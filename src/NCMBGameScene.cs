@@ -54,8 +54,7 @@ public class NCMBGameScene : MonoBehaviour
     .Where( x => !isBattleEnd)
     .Where( x =>
     {
-      var isBoolTrue = true;
-      return isInvader == isBoolTrue;
+      return isInvader == true;
     })
     .Where( x => x <= 0)
     .Where( x => ce.ai.currentHealth > 0)
@@ -71,8 +70,7 @@ public class NCMBGameScene : MonoBehaviour
     .Where( x => !isBattleEnd)
     .Where( x =>
     {
-      var isBoolTrue = true;
-      return x == isBoolTrue;
+      return x == true;
     })
     .First()
     .Subscribe( x =>
