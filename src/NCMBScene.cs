@@ -101,7 +101,7 @@ public class NCMBScene : GameCore
     // preview character.
     itemList.ForEach( x => 
     {
-      var obj = Instantiate( buttonPrefab) as GameObject;
+      var obj = Instantiate( buttonPrefab);
       var button = obj.GetComponent<NCMBWeaponButton>();
       button.selectStream.Subscribe( xx => 
       {
@@ -148,8 +148,7 @@ public class NCMBScene : GameCore
     // Next only works while buttonEnable is true and the form is in INPUT.
     nextButton.OnButtonClickObservable
     .Where( x => {
-        var isBoolTrue = true;
-        return buttonEnable == isBoolTrue;})
+        return buttonEnable == true;})
     .Where( x => currentState == STATE.INPUT)
     .Where( x => x.state == NguiButtonRx.ButtonState.Click)
     .Subscribe( x => 
@@ -159,8 +158,7 @@ public class NCMBScene : GameCore
 
     submitButton.OnButtonClickObservable
     .Where( x => {
-        var isBoolTrue = true;
-        return buttonEnable == isBoolTrue;})
+        return buttonEnable == true;})
     .Where( x => currentState == STATE.EQUIPMENT)
     .Where( x => x.state == NguiButtonRx.ButtonState.Click)
     .Subscribe( x => 
@@ -305,7 +303,7 @@ public class NCMBScene : GameCore
   {
     var manager = SingletonMonoBehaviour<ObjectManager>.Instance.player.meleeManager;
     var weaponPrefab = SingletonMonoBehaviour<WeaponListManager>.Instance.weaponList[weaponID];
-    var weapon = Instantiate( weaponPrefab) as GameObject;
+    var weapon = Instantiate( weaponPrefab);
     var comp = weapon.GetComponentInChildren<vCollectableMelee>();
 
     // The held right-hand weapon is dropped first; destroyOnDrop lets the next swap remove this

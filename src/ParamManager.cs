@@ -33,8 +33,7 @@ public class ParamManager : SingletonMonoBehaviour<ParamManager>
 
     public int GetNowPoint()
     {
-        int tmp = sm.data.totalExp;
-        return tmp;
+        return sm.data.totalExp;
     }
 
     public bool IsBuy(int price)
