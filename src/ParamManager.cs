@@ -18,10 +18,10 @@ public class ParamManager : SingletonMonoBehaviour<ParamManager>
     /// </summary>
     public int GetNextLevelExp(int targetLevel)
     {
-        Google2u.LevelRow tmp =  Google2u.Level.Instance.Rows.Where(x => x._Level == targetLevel).FirstOrDefault();
-        if (tmp != null)
+        Google2u.LevelRow row =  Google2u.Level.Instance.Rows.Where(x => x._Level == targetLevel).FirstOrDefault();
+        if (row != null)
         {
-            return tmp._Value;
+            return row._Value;
         }
         return 0;
     }
@@ -38,16 +38,16 @@ public class ParamManager : SingletonMonoBehaviour<ParamManager>
 
     public bool IsBuy(int price)
     {
-        bool tmp = false;
+        bool canBuy = false;
         
         int myPoint = GetNowPoint();
 
         if (myPoint >= price)
         {
-            tmp = true;
+            canBuy = true;
         }
         
-        return tmp;
+        return canBuy;
     }
 
     public void Buy(int price)

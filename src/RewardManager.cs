@@ -27,8 +27,8 @@ public class RewardManager : SingletonMonoBehaviour<RewardManager>
             // Uses the highest cleared mission ID, not the most recent clear; that ID must exist
             // in the mission table.
             int lastmission = SingletonMonoBehaviour<TSaveDataManager>.instance.data.clearMissionIDList.OrderByDescending(x => x).First();
-            Google2u.MissionRow tmp = Google2u.Mission.Instance.Rows.Find(x => x._MissionID == lastmission);
-            rcmlevel = tmp._RcmLevel;
+            Google2u.MissionRow mission = Google2u.Mission.Instance.Rows.Find(x => x._MissionID == lastmission);
+            rcmlevel = mission._RcmLevel;
         }
         else
         {

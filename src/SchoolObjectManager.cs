@@ -70,18 +70,18 @@ public class SchoolObjectManager : SingletonMonoBehaviour<SchoolObjectManager>
     /// <returns></returns>
     public bool IsMovedObject(SchoolObject target)
     {
-        bool tmp = false;
+        bool isMoved = false;
         if (target.defaultPostion != target.item.transform.position)
         {
-            tmp = true;
+            isMoved = true;
         }
         
         // Compares Euler angles exactly, so floating-point drift can count as a move.
         if (target.defaultRotation != target.item.transform.eulerAngles)
         {
-            tmp = true;
+            isMoved = true;
         }
 
-        return tmp;
+        return isMoved;
     }
 }
