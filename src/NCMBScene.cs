@@ -96,13 +96,13 @@ public class NCMBScene : GameCore
     var state = this.ObserveEveryValueChanged( x => currentState).Publish();
     state.Connect();
     //武器一覧
-    var itemList = GetPossessionWeaponsList();
+    var ownedWeapons = GetPossessionWeaponsList();
     // One button per owned weapon; choosing one writes it to save data and equips it on the
     // preview character.
-    itemList.ForEach( x => 
+    ownedWeapons.ForEach( x => 
     {
-      var obj = Instantiate( buttonPrefab);
-      var button = obj.GetComponent<NCMBWeaponButton>();
+      var buttonObject = Instantiate( buttonPrefab);
+      var button = buttonObject.GetComponent<NCMBWeaponButton>();
       button.selectStream.Subscribe( xx => 
       {
         SingletonMonoBehaviour<TSaveDataManager>.Instance.data.weaponID = xx._itemID;
@@ -195,17 +195,17 @@ public class NCMBScene : GameCore
   /// </summary>
   public List<Google2u.ShopItemRow> GetPossessionWeaponsList()
   {
-    var saveData = new List<Google2u.ShopItemRow>();
+    var ownedWeapons = new List<Google2u.ShopItemRow>();
     itemList = Google2u.ShopItem.Instance;
     itemList.Rows.ForEach( x => 
       { 
         if( im.IsPurchased( x._itemID) && im.GetItemState( x._itemID) == ShopItemManager.STATE_CLOUD)
         {
-          saveData.Add( x);
+          ownedWeapons.Add( x);
         }
       });
 
-    return saveData;
+    return ownedWeapons;
   }
 
   /// <summary>
@@ -304,7 +304,7 @@ public class NCMBScene : GameCore
     var manager = SingletonMonoBehaviour<ObjectManager>.Instance.player.meleeManager;
     var weaponPrefab = SingletonMonoBehaviour<WeaponListManager>.Instance.weaponList[weaponID];
     var weapon = Instantiate( weaponPrefab);
-    var comp = weapon.GetComponentInChildren<vCollectableMelee>();
+    var collectable = weapon.GetComponentInChildren<vCollectableMelee>();
 
     // The held right-hand weapon is dropped first; destroyOnDrop lets the next swap remove this
     // one.
@@ -312,8 +312,8 @@ public class NCMBScene : GameCore
     {
       manager.DropRightWeapon();
     }
-    manager.SetRightMeleeWeapon( comp.gameObject.transform);
-    manager.SetRightWeaponHandler( comp);
-    comp.destroyOnDrop = true;
+    manager.SetRightMeleeWeapon( collectable.gameObject.transform);
+    manager.SetRightWeaponHandler( collectable);
+    collectable.destroyOnDrop = true;
   }
 }

@@ -480,8 +480,8 @@ public class SimpleAI : vCharacter
         // Only one queued event is taken per call. AddSchoolQueue keeps at most one entry anyway.
         if(schoolEventQueueList.Count>0)
         {
-            var rt = schoolEventQueueList.Dequeue();
-            SetMovePoint(rt);
+            var eventType = schoolEventQueueList.Dequeue();
+            SetMovePoint(eventType);
         }
 
         if (fleeTarget != null)
@@ -759,22 +759,22 @@ public class SimpleAI : vCharacter
                     {
                         if (animator != null && puppet != null && hipsRig!=null)
                         {
-                            Rigidbody rig = hipsRig;
+                            Rigidbody hips = hipsRig;
 
-                            rig.velocity = Vector3.zero;
+                            hips.velocity = Vector3.zero;
                             if (damage.attackObject != null)
                             {
                                 // x pushes along the attacker's right, y along this student's up,
                                 // and z along the attacker's forward. Without an attackObject the
                                 // raw vector is used in world space.
-                                rig.AddForce(damage.attackObject.transform.right * damage.ragdollForce.x, ForceMode.Impulse);
+                                hips.AddForce(damage.attackObject.transform.right * damage.ragdollForce.x, ForceMode.Impulse);
 
-                                rig.AddForce(transform.up * damage.ragdollForce.y, ForceMode.Impulse);
-                                rig.AddForce(damage.attackObject.transform.forward * damage.ragdollForce.z, ForceMode.Impulse);
+                                hips.AddForce(transform.up * damage.ragdollForce.y, ForceMode.Impulse);
+                                hips.AddForce(damage.attackObject.transform.forward * damage.ragdollForce.z, ForceMode.Impulse);
                             }
                             else
                             {
-                                rig.AddForce(damage.ragdollForce, ForceMode.Impulse);
+                                hips.AddForce(damage.ragdollForce, ForceMode.Impulse);
                             }
                         }
                     })
@@ -985,12 +985,12 @@ public class SimpleAI : vCharacter
 
             if (lastActionPoint.currentAction.createPrefab != null)
             {
-                var obg = GameObject.Instantiate(lastActionPoint.currentAction.createPrefab);
+                var createdObject = GameObject.Instantiate(lastActionPoint.currentAction.createPrefab);
 
                 if (lastActionPoint.currentAction.createPrefabPos != null)
                 {
-                    obg.transform.position = lastActionPoint.currentAction.createPrefabPos.position;
-                    obg.transform.rotation = lastActionPoint.currentAction.createPrefabPos.rotation;
+                    createdObject.transform.position = lastActionPoint.currentAction.createPrefabPos.position;
+                    createdObject.transform.rotation = lastActionPoint.currentAction.createPrefabPos.rotation;
                 }
             }
 
@@ -1067,14 +1067,14 @@ public class SimpleAI : vCharacter
         {
 
             //死亡した時に出る。現在ライバルだけ。
-            var text = GameObject.Instantiate(deadPopPrefab);
+            var deadPop = GameObject.Instantiate(deadPopPrefab);
 
             // This is parented to the spine, so the spawned action point follows the body. Its
             // first action entry is changed to tween the user to that bone over one second.
-            text.transform.parent = animator.GetBoneTransform(HumanBodyBones.Spine);
-            text.transform.localPosition = Vector3.zero;
+            deadPop.transform.parent = animator.GetBoneTransform(HumanBodyBones.Spine);
+            deadPop.transform.localPosition = Vector3.zero;
 
-            var act = text.GetComponentInChildren<SimpleAIAction>();
+            var act = deadPop.GetComponentInChildren<SimpleAIAction>();
             act.data[0].useTween = true;
             act.data[0].actionTransform = animator.GetBoneTransform(HumanBodyBones.Spine);
             act.data[0].moveTweenTime = 1f;
@@ -1372,10 +1372,10 @@ public class SimpleAI : vCharacter
             targetPointItem.item.transform.position = targetPointItem.tmpItem.transform.position;
             targetPointItem.item.transform.eulerAngles = targetPointItem.tmpItem.transform.eulerAngles;
             targetPointItem.item.tag = "Weapon";
-            vCollectableMelee bomb = targetPointItem.GetComponent<vCollectableMelee>();
-            if (bomb != null)
+            vCollectableMelee collectable = targetPointItem.GetComponent<vCollectableMelee>();
+            if (collectable != null)
             {
-                bomb.enabled = true;
+                collectable.enabled = true;
             }
         }
     }
@@ -1386,10 +1386,10 @@ public class SimpleAI : vCharacter
         if (removePhysicsAfterDie)
         {
             //ジョイント削除
-            CharacterJoint[] rigs = gameObject.GetComponentsInChildren<CharacterJoint>();
-            if (rigs != null)
+            CharacterJoint[] joints = gameObject.GetComponentsInChildren<CharacterJoint>();
+            if (joints != null)
             {
-                foreach (var j in rigs)
+                foreach (var j in joints)
                 {
                     // Objects whose tag is in ignoreTags keep their components. Because "Untagged"
                     // is in the default list, untagged children are left alone too.
