@@ -45,16 +45,16 @@ public class UIFollowTargetFukidasiText : UIFollowTarget {
 	private bool LineOfSightCheck ()
 	{
 		//カメラの下側で判定
-		var flag = false;
+		var inSight = false;
 		var cameraP = new Vector3 (gameCamera.transform.position.x,0,gameCamera.transform.position.z);
 		var targetP = new Vector3 (target.root.transform.position.x,0,target.root.transform.position.z);
 		// Both positions and the camera's forward are flattened to y = 0, so only the horizontal
 		// direction counts. With the default 90, targets within 45° of camera forward count.
 		var angle = Vector3.Angle (targetP - cameraP, new Vector3 (gameCamera.transform.forward.x, 0, gameCamera.transform.forward.z));
 		if (Mathf.Abs(angle) < lineOfSightAngle * 0.5f) {
-			flag = true;
+			inSight = true;
 		}
-		return flag;
+		return inSight;
 	}
 
 	public void DeleteItem (){

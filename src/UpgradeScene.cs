@@ -142,10 +142,10 @@ public class UpgradeScene : GameCore
 	/// </summary>
 	public void ButtonStateUpdate ()
 	{
-		var upCost = pm.IsBuy(pm.GetNextLevelExp(sm.data.level+1));
+		var canUpgrade = pm.IsBuy(pm.GetNextLevelExp(sm.data.level+1));
 		if (sm.data.level == levelLimit)
-			upCost = false;
-		if(!upCost)
+			canUpgrade = false;
+		if(!canUpgrade)
 		{
 			powerupButton.button.enabled = false;
 			powerupButton.button.state = UIButtonColor.State.Disabled;
@@ -160,13 +160,13 @@ public class UpgradeScene : GameCore
 	public void UpdateText ()
 	{
 
-		var upCost = pm.IsBuy(pm.GetNextLevelExp(sm.data.level+1));
+		var canUpgrade = pm.IsBuy(pm.GetNextLevelExp(sm.data.level+1));
 		// Attack and technique show raw levels, while life and stamina show the values from
 		// ParamManager for the current and next level.
 		switch (state) {
 		case UpgradeState.LIFE_UP:
 			infoLabel.text = TextManager.Instance.GetText(9);
-			if(!upCost)
+			if(!canUpgrade)
 			{
 				pointLabel.text = string.Format("{0}:{1}", TextManager.Instance.GetText(14),pm.GetNextLevelExp(sm.data.level+1));
 			}else{
@@ -177,7 +177,7 @@ public class UpgradeScene : GameCore
 			break;
 		case UpgradeState.STAMINA_UP:
 			infoLabel.text = TextManager.Instance.GetText(10);
-			if(!upCost)
+			if(!canUpgrade)
 			{
 				pointLabel.text = string.Format("{0}:{1}", TextManager.Instance.GetText(14),pm.GetNextLevelExp(sm.data.level+1));
 			}else{
@@ -187,7 +187,7 @@ public class UpgradeScene : GameCore
 			break;
 		case UpgradeState.ATTACK_UP:
 			infoLabel.text = TextManager.Instance.GetText(11);
-			if(!upCost)
+			if(!canUpgrade)
 			{
 				pointLabel.text = string.Format("{0}:{1}", TextManager.Instance.GetText(14),pm.GetNextLevelExp(sm.data.level+1));
 			}else{
@@ -197,7 +197,7 @@ public class UpgradeScene : GameCore
 			break;
 		case UpgradeState.TECHNIQUE_UP:
 			infoLabel.text = TextManager.Instance.GetText(12);
-			if(!upCost)
+			if(!canUpgrade)
 			{
 				pointLabel.text = string.Format("{0}:{1}", TextManager.Instance.GetText(14),pm.GetNextLevelExp(sm.data.level+1));
 			}else{
