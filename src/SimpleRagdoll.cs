@@ -114,7 +114,7 @@ public class SimpleRagdoll : MonoBehaviour
             if (!ignoreTags.Contains(t.tag))                                                                                                                    // check for weapons/itens tags
             {
                 BodyPart bd = new BodyPart();                                                                                                                   // create a new object of type 'BodyPart'
-                bd.transform = t as Transform;                                                                                                                  // and stores the reference of the transform in it 
+                bd.transform = t;                                                                                                                               // and stores the reference of the transform in it 
                 bodyParts.Add(bd);                                                                                                                              // add this object 'bd' in bodyParts list
             }
         }
