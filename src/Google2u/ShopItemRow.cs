@@ -511,7 +511,7 @@ namespace Google2u
 		/// first use. It is created lazily without a lock, so the first calls should happen on one
 		/// thread.
 		/// </summary>
-		static Dictionary<string, int> deb;
+		static Dictionary<string, int> columnIndexByName;
 		/// <summary>
 		/// The column name is looked up by the sheet header without the leading underscore, for
 		/// example "price" and not "_price". The match is exact and case-sensitive. A null name or
@@ -524,9 +524,9 @@ namespace Google2u
 			{
 					// The index values in this map must match the cases in GetStringDataByIndex;
 					// they are kept by hand as two separate copies.
-					if(deb==null) { deb = new Dictionary<string, int>(41) { { "itemID", 0 }, { "en", 1 }, { "ja", 2 }, { "zh", 3 }, { "ko", 4 }, { "ru", 5 }, { "de", 6 }, { "fr", 7 }, { "it", 8 }, { "th", 9 }, { "zh_cn", 10 }, { "zh_tw", 11 }, { "en_info", 12 }, { "ja_info", 13 }, { "zh_info", 14 }, { "ko_info", 15 }, { "ru_info", 16 }, { "de_info", 17 }, { "fr_info", 18 }, { "it_info", 19 }, { "th_info", 20 }, { "zh_cn_info", 21 }, { "zh_tw_info", 22 }, { "price", 23 }, { "unlockMission", 24 }, { "type", 25 }, { "deliveryTime", 26 }, { "isOnline", 27 }, { "techniqueMin", 28 }, { "isShopItem", 29 }, { "damage", 30 }, { "priceValue", 31 }, { "rate", 32 }, { "staminaCost", 33 }, { "hitSoundID", 34 }, { "recoilSoundID", 35 }, { "defSoundID", 36 }, { "hitEffectID", 37 }, { "isEnabled", 38 }, { "order", 39 }, { "release", 40 } }; }
+					if(columnIndexByName==null) { columnIndexByName = new Dictionary<string, int>(41) { { "itemID", 0 }, { "en", 1 }, { "ja", 2 }, { "zh", 3 }, { "ko", 4 }, { "ru", 5 }, { "de", 6 }, { "fr", 7 }, { "it", 8 }, { "th", 9 }, { "zh_cn", 10 }, { "zh_tw", 11 }, { "en_info", 12 }, { "ja_info", 13 }, { "zh_info", 14 }, { "ko_info", 15 }, { "ru_info", 16 }, { "de_info", 17 }, { "fr_info", 18 }, { "it_info", 19 }, { "th_info", 20 }, { "zh_cn_info", 21 }, { "zh_tw_info", 22 }, { "price", 23 }, { "unlockMission", 24 }, { "type", 25 }, { "deliveryTime", 26 }, { "isOnline", 27 }, { "techniqueMin", 28 }, { "isShopItem", 29 }, { "damage", 30 }, { "priceValue", 31 }, { "rate", 32 }, { "staminaCost", 33 }, { "hitSoundID", 34 }, { "recoilSoundID", 35 }, { "defSoundID", 36 }, { "hitEffectID", 37 }, { "isEnabled", 38 }, { "order", 39 }, { "release", 40 } }; }
 					int index;
-					if(deb.TryGetValue(colID,out index)) 
+					if(columnIndexByName.TryGetValue(colID,out index)) 
 					{
 						switch(index)
 						{

@@ -249,7 +249,7 @@ namespace Google2u
 			/// are the column names without the leading underscore and match case-sensitively under
 			/// the default comparer.
 			/// </summary>
-			static Dictionary<string, int> dec;
+			static Dictionary<string, int> columnIndexByName;
 			
 			public string GetStringData( string colID )
 			{
@@ -262,41 +262,41 @@ namespace Google2u
 				
 				// The map is filled lazily on the first name lookup from any row. Every later call
 				// reuses it.
-				if( dec == null )
+				if( columnIndexByName == null )
 				{
-					dec = new Dictionary<string, int>( Length );
-					dec.Add( "SkilID", 0 );
-					dec.Add( "en", 1 );
-					dec.Add( "ja", 2 );
-					dec.Add( "zh", 3 );
-					dec.Add( "ko", 4 );
-					dec.Add( "ru", 5 );
-					dec.Add( "de", 6 );
-					dec.Add( "fr", 7 );
-					dec.Add( "it", 8 );
-					dec.Add( "th", 9 );
-					dec.Add( "zh_cn", 10 );
-					dec.Add( "zh_tw", 11 );
-					dec.Add( "Info_En", 12 );
-					dec.Add( "Info_Ja", 13 );
-					dec.Add( "Info_zh", 14 );
-					dec.Add( "Info_ko", 15 );
-					dec.Add( "info_ru", 16 );
-					dec.Add( "info_de", 17 );
-					dec.Add( "info_fr", 18 );
-					dec.Add( "info_it", 19 );
-					dec.Add( "info_th", 20 );
-					dec.Add( "info_zh_cn", 21 );
-					dec.Add( "info_zh_tw", 22 );
-					dec.Add( "anim_name", 23 );
-					dec.Add( "price", 24 );
+					columnIndexByName = new Dictionary<string, int>( Length );
+					columnIndexByName.Add( "SkilID", 0 );
+					columnIndexByName.Add( "en", 1 );
+					columnIndexByName.Add( "ja", 2 );
+					columnIndexByName.Add( "zh", 3 );
+					columnIndexByName.Add( "ko", 4 );
+					columnIndexByName.Add( "ru", 5 );
+					columnIndexByName.Add( "de", 6 );
+					columnIndexByName.Add( "fr", 7 );
+					columnIndexByName.Add( "it", 8 );
+					columnIndexByName.Add( "th", 9 );
+					columnIndexByName.Add( "zh_cn", 10 );
+					columnIndexByName.Add( "zh_tw", 11 );
+					columnIndexByName.Add( "Info_En", 12 );
+					columnIndexByName.Add( "Info_Ja", 13 );
+					columnIndexByName.Add( "Info_zh", 14 );
+					columnIndexByName.Add( "Info_ko", 15 );
+					columnIndexByName.Add( "info_ru", 16 );
+					columnIndexByName.Add( "info_de", 17 );
+					columnIndexByName.Add( "info_fr", 18 );
+					columnIndexByName.Add( "info_it", 19 );
+					columnIndexByName.Add( "info_th", 20 );
+					columnIndexByName.Add( "info_zh_cn", 21 );
+					columnIndexByName.Add( "info_zh_tw", 22 );
+					columnIndexByName.Add( "anim_name", 23 );
+					columnIndexByName.Add( "price", 24 );
 				}
 				
 				int outID;
 				
 				// An unknown column name returns an empty string, the same result as an
 				// out-of-range index.
-				if( dec.TryGetValue(colID, out outID) == true )
+				if( columnIndexByName.TryGetValue(colID, out outID) == true )
 				{
 					switch( outID )
 					{

@@ -100,7 +100,7 @@ namespace Google2u
 			/// This map is static and shared by all stamina rows. It is built on the first name
 			/// lookup, and its keys are case-sensitive.
 			/// </summary>
-			static Dictionary<string, int> ded;
+			static Dictionary<string, int> columnIndexByName;
 			
 			public string GetStringData( string colID )
 			{
@@ -110,17 +110,17 @@ namespace Google2u
 					return string.Empty;
 				}
 				
-				if( ded == null )
+				if( columnIndexByName == null )
 				{
-					ded = new Dictionary<string, int>( Length );
-					ded.Add( "Level", 0 );
-					ded.Add( "Value", 1 );
-					ded.Add( "Rate", 2 );
+					columnIndexByName = new Dictionary<string, int>( Length );
+					columnIndexByName.Add( "Level", 0 );
+					columnIndexByName.Add( "Value", 1 );
+					columnIndexByName.Add( "Rate", 2 );
 				}
 				
 				int outID;
 				
-				if( ded.TryGetValue(colID, out outID) == true )
+				if( columnIndexByName.TryGetValue(colID, out outID) == true )
 				{
 					switch( outID )
 					{
