@@ -324,7 +324,7 @@ namespace Host
             Extras("Mission05_");
         }
 
-        // Mission 6 (ItemTrigger): the penalty kick; the goalkeeper job adds the keeper.
+        // Mission 6 (ItemTrigger): the penalty kick; Mission06_Keeper adds the keeper.
         static void Scene_Mission06()
         {
             BallAndGoal("SBall", 1, 8);
