@@ -43,10 +43,10 @@ public class UIGrid : MonoBehaviour
 		List<Transform> list = GetChildList();
 		for (int i = 0; i < list.Count; i++)
 		{
-			int a = maxPerLine > 0 ? i % maxPerLine : i;
-			int b = maxPerLine > 0 ? i / maxPerLine : 0;
+			int column = maxPerLine > 0 ? i % maxPerLine : i;
+			int row = maxPerLine > 0 ? i / maxPerLine : 0;
 			float z = list[i].localPosition.z;
-			list[i].localPosition = new Vector3(a * cellWidth, -b * cellHeight, z);
+			list[i].localPosition = new Vector3(column * cellWidth, -row * cellHeight, z);
 		}
 	}
 }
