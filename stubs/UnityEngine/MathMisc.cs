@@ -117,16 +117,16 @@ namespace UnityEngine
 	[Serializable]
 	public class AnimationCurve
 	{
-		List<Keyframe> k = new List<Keyframe>();
-		public AnimationCurve(params Keyframe[] keys) { if (keys != null) { k = new List<Keyframe>(keys); k.Sort((p, q) => p.time.CompareTo(q.time)); } }
+		List<Keyframe> keyframes = new List<Keyframe>();
+		public AnimationCurve(params Keyframe[] keys) { if (keys != null) { keyframes = new List<Keyframe>(keys); keyframes.Sort((p, q) => p.time.CompareTo(q.time)); } }
 		public float Evaluate(float t)
 		{
-			if (k.Count == 0) return 0f;
-			if (t <= k[0].time) return k[0].value;
-			if (t >= k[k.Count - 1].time) return k[k.Count - 1].value;
+			if (keyframes.Count == 0) return 0f;
+			if (t <= keyframes[0].time) return keyframes[0].value;
+			if (t >= keyframes[keyframes.Count - 1].time) return keyframes[keyframes.Count - 1].value;
 			int i = 1;
-			while (k[i].time < t) i++;
-			Keyframe a = k[i - 1], b = k[i];
+			while (keyframes[i].time < t) i++;
+			Keyframe a = keyframes[i - 1], b = keyframes[i];
 			float dt = b.time - a.time;
 			if (dt <= 0f) return b.value;
 			if (float.IsInfinity(a.outTangent) || float.IsInfinity(b.inTangent)) return a.value;
