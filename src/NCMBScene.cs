@@ -195,17 +195,17 @@ public class NCMBScene : GameCore
   /// </summary>
   public List<Google2u.ShopItemRow> GetPossessionWeaponsList()
   {
-    var ownedWeapons = new List<Google2u.ShopItemRow>();
+    var saveData = new List<Google2u.ShopItemRow>();
     itemList = Google2u.ShopItem.Instance;
     itemList.Rows.ForEach( x => 
       { 
         if( im.IsPurchased( x._itemID) && im.GetItemState( x._itemID) == ShopItemManager.STATE_CLOUD)
         {
-          ownedWeapons.Add( x);
+          saveData.Add( x);
         }
       });
 
-    return ownedWeapons;
+    return saveData;
   }
 
   /// <summary>

@@ -18,10 +18,10 @@ public class ParamManager : SingletonMonoBehaviour<ParamManager>
     /// </summary>
     public int GetNextLevelExp(int targetLevel)
     {
-        Google2u.LevelRow row =  Google2u.Level.Instance.Rows.Where(x => x._Level == targetLevel).FirstOrDefault();
-        if (row != null)
+        Google2u.LevelRow tmp =  Google2u.Level.Instance.Rows.Where(x => x._Level == targetLevel).FirstOrDefault();
+        if (tmp != null)
         {
-            return row._Value;
+            return tmp._Value;
         }
         return 0;
     }
@@ -33,21 +33,22 @@ public class ParamManager : SingletonMonoBehaviour<ParamManager>
 
     public int GetNowPoint()
     {
-        return sm.data.totalExp;
+        int tmp = sm.data.totalExp;
+        return tmp;
     }
 
     public bool IsBuy(int price)
     {
-        bool canBuy = false;
+        bool tmp = false;
         
         int myPoint = GetNowPoint();
 
         if (myPoint >= price)
         {
-            canBuy = true;
+            tmp = true;
         }
         
-        return canBuy;
+        return tmp;
     }
 
     public void Buy(int price)
