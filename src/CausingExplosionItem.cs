@@ -41,10 +41,10 @@ public class CausingExplosionItem : MonoBehaviour
 		}
 
 		// Take(1) lets the explosion fire at most once, even if the flag were set again later.
-		ObserveExtensions.ObserveEveryValueChanged(this, (CausingExplosionItem x) => {
+		this.ObserveEveryValueChanged(x => {
 			return isCausingExplosion;
 		})
-			.Where (x => x == (true))
+			.Where (x => x == true)
 				.Delay(System.TimeSpan.FromSeconds(delaySec)).Take(1)
 				.Subscribe(x => {
 					Debug.Log("誘爆しました:" + this.gameObject.name);

@@ -52,7 +52,7 @@ public class CustomWeapon :  MonoBehaviour
 	/// </summary>
 	public void CustomMeleeAttack(bool inAttack)
 	{
-		if (inAttack == (false))
+		if (inAttack == false)
 		{
 			anim.SetTrigger("MeleeAttack");
 		}

@@ -12,7 +12,7 @@ public class DeadEventer : MonoBehaviour
 	{
 		var vc = gameObject.GetComponent<Invector.vCharacter>();
 		if(vc){
-			ObserveExtensions.ObserveEveryValueChanged(this, (DeadEventer x) => {
+			this.ObserveEveryValueChanged(x => {
 				return vc.currentHealth;
 			}).Where(x => x <= 0).First().
 			Subscribe(x =>

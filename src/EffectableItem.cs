@@ -14,7 +14,7 @@ public class EffectableItem : MonoBehaviour
 	void Awake () {
 		// The check runs every frame on the parent value; the effect is only removed when the
 		// parent becomes null while the effect is active.
-		ObserveExtensions.ObserveEveryValueChanged(this, (EffectableItem x) => {return base.transform.parent;})
+		this.ObserveEveryValueChanged(x => transform.parent)
 			.Where(x => effectObj != null)
 				.Where(x => effect.IsActive == true)
 				.Where(x => x == null)

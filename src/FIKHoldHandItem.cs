@@ -45,7 +45,7 @@ public class FIKHoldHandItem : MonoBehaviour
 	void Awake () {
 		// The parent-change stream is shared so both subscriptions below see the same parent
 		// values.
-		var parentChange = ObserveExtensions.ObserveEveryValueChanged(this, (FIKHoldHandItem x) => {return base.transform.parent;}).Publish();
+		var parentChange = this.ObserveEveryValueChanged(x => transform.parent).Publish();
 		parentChange.Connect();
 
 		// Once dropped with no parent, setPostion is turned back on so the next pickup applies IK
@@ -60,7 +60,7 @@ public class FIKHoldHandItem : MonoBehaviour
 
 		// Runs on each parent change, including on the first frame, while setPostion is true.
 		parentChange
-			.Where(x => setPostion == (true))
+			.Where(x => setPostion == true)
 				.Subscribe(x => {
 					SetIK();
 				}).AddTo(this.gameObject);

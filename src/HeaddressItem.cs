@@ -81,7 +81,7 @@ public class HeaddressItem : MonoBehaviour {
                 // The local pose is applied one frame later, after the drop and reparent have
                 // settled, using the head's HeaddressTransform offset if there is one and zero
                 // otherwise.
-                var nextFrame = Observable.First<long>(Observable.TimerFrame(1));
+                var nextFrame = Observable.TimerFrame(1).First();
                 nextFrame.Subscribe(_ =>
                 {
                     var settingPos = anim.GetBoneTransform(HumanBodyBones.Head).GetComponent<HeaddressTransform>();

@@ -28,7 +28,7 @@ public class SimpleAIAction : MonoBehaviour
 
     public void CreateData()
     {
-        currentAction = LinqExtensions.RandomAt(data);
+        currentAction = data.RandomAt();
     }
 }
 

@@ -30,11 +30,11 @@ public class WayPointMap : MonoBehaviour
 
         if (selectType == Type.None)
         {
-            select = LinqExtensions.RandomAt(dataList);
+            select = dataList.RandomAt();
         }
         else
         {
-            select = LinqExtensions.RandomAt(dataList.Where(x => x.pointInfo == selectType));
+            select = dataList.Where(x => x.pointInfo == selectType).RandomAt();
         }
 
         return select;
